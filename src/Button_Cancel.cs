@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members of its own and uses StandardButton behaviour unchanged.
+/// </summary>
+public class Button_Cancel : StandardButton {
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Button_Link_Terms_of_use : StandardButton
+{
+	
+	/// <summary>
+	/// Opens the page in the system browser before the base press handling runs.
+	/// </summary>
+	protected override void DoOnPressInternal ()
+	{
+		Application.OpenURL ("http://www.vendor.example");
+		base.DoOnPressInternal ();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no fields or methods of its own.
+/// </summary>
+public class DEPTHCHANGER : MonoBehaviour
+{
+}

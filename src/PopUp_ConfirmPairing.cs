@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; its behaviour is all in StandardPopUp.
+/// </summary>
+public class PopUp_ConfirmPairing : StandardPopUp
+{
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class guicanvas : MonoBehaviour {
+
+	void Start () {
+		// Switched at start. Screen Space Camera needs a render camera assigned on the Canvas.
+		gameObject.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
