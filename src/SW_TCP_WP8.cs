@@ -59,11 +59,13 @@ public class SW_TCP_WP8 {
         // Sets the state of the event to nonsignaled, causing threads to block
         operationComplete.Reset();
 		
-		socketWP8.ConnectAsync(socketEventArg);
+		// Completed is raised only when the connect does not finish at once
+		bool pending = socketWP8.ConnectAsync(socketEventArg);
 
         // Block the UI thread for a maximum of 5000 milliseconds.
-        // If no response comes back within this time then proceed
-        operationComplete.WaitOne(5000);
+        // If the socket has not connected by then, report failure
+        if(pending) operationComplete.WaitOne(5000);
+		if(!socketWP8.Connected) return NETWORK_GLOBALS.EXIT_FAILURE;
 			
 		connectReady = true;
 		connectToServer();
@@ -123,7 +125,7 @@ public class SW_TCP_WP8 {
 	        // Inline event handler for the Completed event.
             // Note: This even handler was implemented inline in order to make 
             // this method self-contained.
-            socketEventArg.Completed += new EventHandler<SocketAsyncEventArgs>(delegate(object s, SocketAsyncEventArgs e)
+            EventHandler<SocketAsyncEventArgs> onReceived = delegate(object s, SocketAsyncEventArgs e)
             {
                 if (e.SocketError == SocketError.Success)
                 {
@@ -137,17 +139,18 @@ public class SW_TCP_WP8 {
                 }
 
                 operationComplete.Set();
-            });
+            };
+            socketEventArg.Completed += onReceived;
 			
 			// Sets the state of the event to nonsignaled, causing threads to block
             operationComplete.Reset();
 
-            // Make an asynchronous Receive request over the socket
-            socketWP8.ReceiveAsync(socketEventArg);
+            // Make an asynchronous Receive request over the socket; data already waiting
+            // completes it at once, without raising Completed
+            if (!socketWP8.ReceiveAsync(socketEventArg)) onReceived(socketWP8, socketEventArg);
 
-            // Block the UI thread for a maximum of TIMEOUT_MILLISECONDS milliseconds.
-            // If no response comes back within this time then proceed
-            operationComplete.WaitOne(TIMEOUT_MILLISECONDS);
+            // Block the calling thread until the receive completes; closing the socket ends it
+            operationComplete.WaitOne();
         }else{
             response = "Socket is not initialized";
 		}

@@ -156,8 +156,13 @@ public class SW_UDP_Client{
 	private void ReceiveCallback(IAsyncResult ar) {
 	    UdpClient socket = ((UdpState)ar.AsyncState).udpSocket;
 	    IPEndPoint ep = ((UdpState)ar.AsyncState).dataPoint;
-	    byte[] receiveBytes = socket.EndReceive(ar, ref ep);
-	    socket.BeginReceive(new AsyncCallback(ReceiveCallback), new UdpState(socket, ep));
+	    byte[] receiveBytes;
+	    try{
+	    	receiveBytes = socket.EndReceive(ar, ref ep);
+	    	socket.BeginReceive(new AsyncCallback(ReceiveCallback), new UdpState(socket, ep));
+	    }catch(ObjectDisposedException){
+	    	return;	// the socket was closed (re-init after UDP_SOCKET_TIMEOUT, OnDestroy)
+	    }
 	    
 		SW_UDP_Packet packet = new SW_UDP_Packet(false);
 		try{
