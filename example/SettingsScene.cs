@@ -40,8 +40,15 @@ static class SettingsScene {
 		GameObject root = B.Obj(o);
 		if (landscape) m.PopUpHandlerLandscape = h; else m.PopUpHandlerPortrait = h;
 
-		UILabel profileLabel = B.Add<UILabel>("ProfileLabel", root);
+		// The profile line and the default-profile markers; a holder, so the orientation fade leaves the label's own alpha alone.
+		GameObject profile = B.Obj("Profile", root);
+		UILabel profileLabel = B.Add<UILabel>("Label", profile);
 		profileLabel.gameObject.AddComponent<WeldabexProfileLabel>();
+		for (int n = 1; n <= 5; n++) {
+			indicator_profile_marker marker = B.Add<indicator_profile_marker>("Marker" + n, profile);
+			marker.id = (uint)n;
+			marker.gameObject.AddComponent<UILabel>().text = "Default";
+		}
 		UIScrollView pages = B.Add<UIScrollView>("Pages", root);
 		UIScrollView slides = B.Add<UIScrollView>("Slides", root);
 		GameObject drag = B.Obj("DragArea", root);
@@ -52,12 +59,6 @@ static class SettingsScene {
 		scroll.sv_vertical.scrollView = slides;
 
 		ProfileTabs(root, profileLabel, pages, landscape ? 1920f : 1080f, landscape ? 8 : 9);
-		GameObject markers = B.Obj("Markers", root);
-		for (int n = 1; n <= 5; n++) {
-			indicator_profile_marker marker = B.Add<indicator_profile_marker>("Marker" + n, markers);
-			marker.id = (uint)n;
-			marker.gameObject.AddComponent<UILabel>().text = "Default";
-		}
 
 		Setting<Button_WeldabexSettings_LEDOnOff>("LEDOnOff", root, 1);
 		Setting<Button_WeldabexSettings_AutoSwitch>("AutoSwitch", root, 1);

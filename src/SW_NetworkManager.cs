@@ -60,7 +60,9 @@ public class SW_NetworkManager : MonoBehaviour {
 
 	public void startServerSearch(){
 		if(udpClient == null){
-			NETWORK_GLOBALS.networkInterfaces = infoNetworkInterface.listInterfaces();
+			if(NETWORK_GLOBALS.networkInterfaces.Count == 0){
+				NETWORK_GLOBALS.networkInterfaces = infoNetworkInterface.listInterfaces();
+			}
 			udpClient = new SW_UDP_Client();
 			udpClient.OnEnable();
 		}

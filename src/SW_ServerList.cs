@@ -19,11 +19,16 @@ public class SW_ServerList {
 		get { lock(servers){ return servers.Count; } }
 	}
 
-	// a server with the same id and address is listed once, even if two answers arrive at once
+	// a server is listed once: one with the same id and address is not added again (two answers
+	// may arrive at once), and one registered by address without an id takes the new id and name
 	public void AddServer(SW_Server server){
 		lock(servers){
-			if(findServer(s => s.idServer == server.idServer && s.IP.Equals(server.IP)) == null){
+			SW_Server listed = findServer(s => s.IP.Equals(server.IP) && (s.idServer == server.idServer || s.idServer.Length == 0));
+			if(listed == null){
 				servers.Add(server);
+			}else if(listed.idServer.Length == 0){
+				listed.idServer = server.idServer;
+				listed.Name = server.Name;
 			}
 		}
 	}

@@ -107,37 +107,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		/// <summary>Depth first over this object and its children; only active objects unless includeInactive.</summary>
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			Collect(this, includeInactive, list);
-			return list.ToArray();
-		}
-
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
-		{
-			if (!includeInactive && !go.activeInHierarchy) return;
-			foreach (Component c in go.components) if (c is T t) list.Add(t);
-			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t is not null; t = t.parentTransform)
-			{
-				T found = t.gameObject.GetComponent<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }

@@ -57,8 +57,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (Object o in Engine.FindAll(type)) return o;
-			return null;
+			List<Object> found = Engine.FindAll(type, true);
+			return found.Count > 0 ? found[0] : null;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
@@ -66,7 +66,7 @@ namespace UnityEngine
 		/// <summary>The array is created with the element type asked for, so "as T[]" works as in Unity.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			List<Object> found = new List<Object>(Engine.FindAll(type));
+			List<Object> found = Engine.FindAll(type, false);
 			Array result = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
 			return (Object[])result;

@@ -196,16 +196,30 @@ namespace UnityEngine
 			return list;
 		}
 
-		internal static IEnumerable<Object> FindAll(Type type)
+		/// <summary>Live objects of the type on active objects, in creation order (the type test first: it is the cheap one).</summary>
+		internal static List<Object> FindAll(Type type, bool firstOnly)
 		{
+			List<Object> found = new List<Object>();
 			for (int i = 0; i < objects.Count; i++)
 			{
 				GameObject go = objects[i];
-				if (go.dead || !go.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(go)) yield return go;
+				if (go.dead) continue;
+				if (type == typeof(GameObject) || type == typeof(Object))
+				{
+					if (go.activeInHierarchy) found.Add(go);
+					if (type == typeof(GameObject)) continue;
+				}
 				for (int j = 0; j < go.components.Count; j++)
-					if (!go.components[j].dead && type.IsInstanceOfType(go.components[j])) yield return go.components[j];
+				{
+					Component c = go.components[j];
+					if (c.dead || !type.IsInstanceOfType(c)) continue;
+					if (!go.activeInHierarchy) break;
+					found.Add(c);
+					if (firstOnly) return found;
+				}
+				if (firstOnly && found.Count > 0) return found;
 			}
+			return found;
 		}
 
 		internal static IEnumerable<Type> TypesOf(Assembly a)

@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return children[index]; }
 
-		public int GetSiblingIndex() { return parentTransform is null ? 0 : parentTransform.children.IndexOf(this); }
-
 		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
