@@ -189,7 +189,12 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogException(Exception exception) { Console.Error.WriteLine(exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
+		public static void LogException(Exception exception)
+		{
+			string trace = exception.StackTrace ?? "";
+			int cut = trace.IndexOf("   at System.Reflection.", StringComparison.Ordinal);
+			Console.Error.WriteLine(exception.GetType().Name + ": " + exception.Message + "\n" + (cut > 0 ? trace.Substring(0, cut).TrimEnd() : trace));
+		}
 		public static void DebugBreak() { }
 	}
 
