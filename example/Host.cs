@@ -11,16 +11,14 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
-static class Program {
+public static class Host {
 	static readonly ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
 	static volatile bool inputEnded;
 	static readonly Stopwatch clock = Stopwatch.StartNew();
 	static double waitUntil;
 
 	static int Main() {
-		Player.AddScene("Start", StartScene.Build);
-		Player.AddScene("SwarmApp", SwarmAppScene.Build);
-		Player.AddScene("Weldabex Settings", SettingsScene.Build);
+		RegisterScenes();
 
 		Thread reader = new Thread(() => {
 			string line;
@@ -39,6 +37,13 @@ static class Program {
 		return 0;
 	}
 
+	/// <summary>The scenes in build order: 0 = the start screen, "SwarmApp", "Weldabex Settings".</summary>
+	public static void RegisterScenes() {
+		Player.AddScene("Start", StartScene.Build);
+		Player.AddScene("SwarmApp", SwarmAppScene.Build);
+		Player.AddScene("Weldabex Settings", SettingsScene.Build);
+	}
+
 	/// <summary>Runs queued commands until a wait; false stops the loop (quit, or input ended and all done).</summary>
 	static bool BetweenFrames() {
 		while (clock.Elapsed.TotalSeconds >= waitUntil) {
@@ -55,7 +60,7 @@ static class Program {
 	}
 
 	/// <summary>One command line; false means quit.</summary>
-	static bool Execute(string line) {
+	public static bool Execute(string line) {
 		if (line.Length == 0 || line.StartsWith("#")) return true;
 		int cut = line.IndexOf(' ');
 		string verb = cut < 0 ? line : line.Substring(0, cut);
@@ -87,6 +92,8 @@ static class Program {
 		if (go == null) { Console.WriteLine("no object " + path); return; }
 		UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>();
 		if (button != null) { button.onClick.Invoke(); return; }
+		BoxCollider touchArea = go.GetComponent<BoxCollider>();
+		if (touchArea != null && !touchArea.enabled) { Console.WriteLine("not touchable " + path); return; }
 		UICamera.Notify(go, "OnPress", true);
 		UICamera.Notify(go, "OnPress", false);
 		UICamera.Notify(go, "OnClick", null);
