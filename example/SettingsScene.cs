@@ -91,12 +91,11 @@ static class SettingsScene {
 		c.gameObject.layer = layer;
 		for (int n = 1; n <= 5; n++) {
 			GameObject p = B.Obj("Profile" + n, c.gameObject);
-			p.AddComponent<UILabel>().text = "Profile " + n;
+			// The caption is a child, so button_profile_toggle.hide() hides it with the tab.
+			B.Add<UILabel>("Caption", p).text = "Profile " + n;
 			p.AddComponent<button_profile_toggle>().profile_toggle_id = n;
 			Button_Toggle t = Tap<Button_Toggle>("Toggle_Button", p, null, null);
 			t.buttonID = "profile_toggle_0" + n;
-			// The label colours must be opaque, or the tab captions vanish (alpha 0).
-			t.activeColor = t.normalColor = t.inactiveColor = Color.white;
 			t.activeMarker = new Transform[] { B.Add<UISprite>("Marker", t.gameObject).transform };
 			EffectScrollViewSwipe swipe = t.gameObject.AddComponent<EffectScrollViewSwipe>();
 			swipe.tabMarker = n - 1;

@@ -53,7 +53,7 @@ public class Container_Weldabex_Toggle_Buttons : MonoBehaviour
 				selectedButton = cnt;
 				if (buttonContainerToggleDifferentOrientation) {
 					
-					buttonContainerToggleDifferentOrientation.setToggleButtonActive (g.FindChild ("Toggle_Button").GetComponent <Button_Toggle> ().getButtonID ());
+					buttonContainerToggleDifferentOrientation.setToggleButtonActive (g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().getButtonID ());
 				}
 			}
 			

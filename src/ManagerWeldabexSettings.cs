@@ -567,16 +567,6 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 			DPISwitchContainerLandscape = dpiSwitcherLandscape.GetComponent<PopUp_Fullscreen_DPISwitcher>();
 			
 			if(DPISwitchContainerLandscape!=null){
-				// There are exactly five DPI steps. Both getDPIValues() and onStartSavedValues
-				// must hold at least five entries.
-				for(int i = 0; i < 5; i++) {
-					uint dpiValue = weldabexSettingsGetter.getDPIValues()[i].dpiValue;
-					bool dpiSetting = weldabexSettingsGetter.getDPIValues()[i].dpiSetting;
-		
-					DPISwitchContainerLandscape.onStartSavedValues[i].dpiValue = dpiValue;
-					DPISwitchContainerLandscape.onStartSavedValues[i].dpiSetting = dpiSetting;
-				}
-
 				DPISwitchContainerLandscape.refreshAll();
 			}
 		}
@@ -587,14 +577,6 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 			DPISwitchContainerPortrait = dpiSwitcherPortrait.GetComponent<PopUp_Fullscreen_DPISwitcher>();
 			
 			if(DPISwitchContainerPortrait!=null){
-				for(int i = 0; i < 5; i++) {
-					uint dpiValue = weldabexSettingsGetter.getDPIValues()[i].dpiValue;
-					bool dpiSetting = weldabexSettingsGetter.getDPIValues()[i].dpiSetting;
-		
-					DPISwitchContainerPortrait.onStartSavedValues[i].dpiValue = dpiValue;
-					DPISwitchContainerPortrait.onStartSavedValues[i].dpiSetting = dpiSetting;
-				}
-
 				DPISwitchContainerPortrait.refreshAll();
 			}
 		}
