@@ -45,7 +45,6 @@ public class Button_CPU : MonoBehaviour {
 			int lastIndex = slider.Count-1;
 			// Assumes the panel has at least one child slider; each slider's range must cover 0 to
 			// 100.
-			slider[lastIndex].GetComponent<UnityEngine.UI.Slider>().value = cpuUsage;
 			
 			// moves the values in the slider 1 slider to the left. first value is discarded. 
 			for(int i = 0; i < slider.Count-1; i++)
@@ -53,6 +52,7 @@ public class Button_CPU : MonoBehaviour {
 				// Copies each bar from its right-hand neighbour, which drops the value at index 0.
 				slider[i].GetComponent<UnityEngine.UI.Slider>().value = slider[i+1].GetComponent<UnityEngine.UI.Slider>().value;
 			}
+			slider[lastIndex].GetComponent<UnityEngine.UI.Slider>().value = cpuUsage;
 		}
 	}
 }

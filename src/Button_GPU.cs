@@ -44,7 +44,6 @@ public class Button_GPU : MonoBehaviour {
 
 			// slider[slider.Count-1] => last slider in the list
 			int lastIndex = slider.Count-1;
-			slider[lastIndex].GetComponent<UnityEngine.UI.Slider>().value = gpuTemp;
 			
 			// moves the values in the slider 1 slider to the left. first value is discarded. 
 			for(int i = 0; i < slider.Count-1; i++)
@@ -52,6 +51,7 @@ public class Button_GPU : MonoBehaviour {
 				// Shifts the history left, which drops the oldest value at index 0.
 				slider[i].GetComponent<UnityEngine.UI.Slider>().value = slider[i+1].GetComponent<UnityEngine.UI.Slider>().value;
 			}
+			slider[lastIndex].GetComponent<UnityEngine.UI.Slider>().value = gpuTemp;
 		}
 	}
 }
