@@ -74,10 +74,7 @@ public static class Host {
 			break;
 		case "key": Player.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
 		case "screen":
-			int width = int.Parse(args[0]), height = int.Parse(args[1]);
-			Screen.width = width;
-			Screen.height = height;
-			Screen.orientation = width > height ? ScreenOrientation.Landscape : ScreenOrientation.Portrait;
+			if (!Player.Turn(int.Parse(args[0]), int.Parse(args[1]))) Console.WriteLine("orientation locked");
 			break;
 		case "show": Show(); break;
 		case "wait": waitUntil = clock.Elapsed.TotalSeconds + double.Parse(rest, CultureInfo.InvariantCulture); break;
@@ -117,7 +114,7 @@ public static class Host {
 		go.SendMessage(method, value);
 	}
 
-	/// <summary>Every active object in hierarchy order: texts, visible labels, pop-ups, toggles, active buttons.</summary>
+	/// <summary>Every active object in hierarchy order: texts, visible labels, pop-ups, toggles, active buttons, cameras that render.</summary>
 	static void Show() {
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
 			if (t.parent == null) ShowTree(t, "");
@@ -136,6 +133,7 @@ public static class Host {
 			if (go.GetComponent<UILabel>() is UILabel label)
 				Console.WriteLine(path + ": " + OneLine(label.text) + (alpha < 1f ? " (alpha " + alpha.ToString("0.00", CultureInfo.InvariantCulture) + ")" : ""));
 		}
+		if (go.GetComponent<Camera>() is Camera cam && cam.enabled) Console.WriteLine("camera " + path + " at x " + t.position.x.ToString(CultureInfo.InvariantCulture));
 		if (go.GetComponent<UnityEngine.UI.Toggle>() is UnityEngine.UI.Toggle uToggle) Console.WriteLine("toggle " + path + ": " + (uToggle.isOn ? "on" : "off"));
 		if (go.GetComponent<UnityEngine.UI.Text>() is UnityEngine.UI.Text text) Console.WriteLine(path + ": " + OneLine(text.text));
 		foreach (Transform child in t) ShowTree(child, path);

@@ -88,6 +88,9 @@ namespace UnityEngine
 			Application.DoQuit();
 		}
 
+		/// <summary>Turning the device: Screen.width, height and orientation follow, unless the app locked the orientation (then false).</summary>
+		public static bool Turn(int width, int height) { return Screen.Turn(width, height, width > height ? ScreenOrientation.Landscape : ScreenOrientation.Portrait); }
+
 		/// <summary>Input.GetKeyDown(key) and GetKey(key) are true during the next frame only.</summary>
 		public static void PressKey(KeyCode key) { Input.Press(key); }
 

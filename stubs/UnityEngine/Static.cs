@@ -45,17 +45,33 @@ namespace UnityEngine
 	public static class Screen
 	{
 		static ScreenOrientation current;
+		static bool locked;	// a fixed orientation was written: the device does not turn until AutoRotation is written
 
 		public static int width { get; set; }
 		public static int height { get; set; }
 		public static bool fullScreen { get; set; }
 		public static int sleepTimeout { get; set; }
 
-		/// <summary>Reads the way the device faces; writing AutoRotation leaves that as it is, any other value turns to it.</summary>
+		/// <summary>Reads the way the device faces; writing AutoRotation leaves that as it is and lets the device turn, any other value turns to it and locks it there.</summary>
 		public static ScreenOrientation orientation
 		{
 			get { return current; }
-			set { if (value != ScreenOrientation.AutoRotation && value != ScreenOrientation.Unknown) current = value; }
+			set
+			{
+				if (value == ScreenOrientation.Unknown) return;
+				locked = value != ScreenOrientation.AutoRotation;
+				if (locked) current = value;
+			}
+		}
+
+		/// <summary>The device turned (Player.Turn): the new size and the way it faces, unless the orientation is locked.</summary>
+		internal static bool Turn(int newWidth, int newHeight, ScreenOrientation newOrientation)
+		{
+			if (locked) return false;
+			width = newWidth;
+			height = newHeight;
+			current = newOrientation;
+			return true;
 		}
 
 		static Screen() { Reset(); }
@@ -65,6 +81,7 @@ namespace UnityEngine
 			width = 1920;
 			height = 1080;
 			current = ScreenOrientation.LandscapeLeft;
+			locked = false;
 			fullScreen = true;
 			sleepTimeout = SleepTimeout.SystemSetting;
 		}
