@@ -15,12 +15,20 @@ static class SettingsScene {
 		Container_Profile_Toggle_Buttons pl = Profiles(landscape), pp = Profiles(portrait);
 		pl.buttonContainerToggleDifferentOrientation = pp;
 		pp.buttonContainerToggleDifferentOrientation = pl;
+		// Both layouts stay active, so the other layout's lock switch would write AutoRotation every frame: the copies follow each other.
+		foreach (string app in new string[] { "Panels/App/LockRotation", "Panels/App/StatusBar" }) Mirror(landscape.transform.Find(app), portrait.transform.Find(app));
 
 		CheckOrientation o = B.Add<CheckOrientation>("Orientation");
 		o.m_renderCamLandscape = Cam("CamLandscape", o.gameObject);
 		o.m_renderCamPortrait = Cam("CamPortrait", o.gameObject);
 		o.landscapeParentObjectsToDeactivate = new Transform[] { landscape.transform };
 		o.portraitParentObjectsToDeactivate = new Transform[] { portrait.transform };
+	}
+
+	static void Mirror(Transform a, Transform b) {
+		UIToggle x = a.GetComponent<UIToggle>(), y = b.GetComponent<UIToggle>();
+		EventDelegate.Add(x.onChange, () => y.value = x.value);
+		EventDelegate.Add(y.onChange, () => x.value = y.value);
 	}
 
 	static Container_Profile_Toggle_Buttons Profiles(GameObject layout) {
@@ -272,6 +280,8 @@ static class SettingsScene {
 
 		PopUp_ConnectionError error = PopUp<PopUp_ConnectionError>("ConnectionError", r, "Cannot connect to selected host computer. Please read connection help for assistance.");
 		Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", h.pressed_Cancel);
+		// "Please read connection help": pressed_Help acts only in Access Denied, so this one opens the guide itself.
+		Tap<Button_Link_Connection_Help>("Help", error.gameObject, "Help", () => { h.hideAll(); h.show_PopUp_ConnectionHelp(); });
 		h.transformPopUpConnectionError = error;
 
 		PopUp_ManageHosts hosts = PopUp<PopUp_ManageHosts>("ManageHosts", r, "Manage hosts");
