@@ -162,6 +162,8 @@ public class SW_UDP_Client{
 	    	socket.BeginReceive(new AsyncCallback(ReceiveCallback), new UdpState(socket, ep));
 	    }catch(ObjectDisposedException){
 	    	return;	// the socket was closed (re-init after UDP_SOCKET_TIMEOUT, OnDestroy)
+	    }catch(SocketException){
+	    	return;	// the same, seen as the pending receive being aborted
 	    }
 	    
 		SW_UDP_Packet packet = new SW_UDP_Packet(false);
