@@ -550,7 +550,7 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 
 					if(connectingTextElement != null){
 						foreach(connectingText obj in connectingTextElement){
-							obj.transform.GetComponent<UnityEngine.UI.Text>().text = "CONNECTING";
+							obj.setStartText("CONNECTING");
 						}
 					}
 
