@@ -154,6 +154,8 @@ public class SW_NetworkManager : MonoBehaviour {
 			return NETWORK_GLOBALS.EXIT_SUCCESS;
 		}
 		disconnectServer(false);
+		// the first connection of the run, by hand or automatic, ends auto-connect
+		autoConnectDone = true;
 		if(actions == null){
 			actions = FindObjectOfType<SW_Actions>();
 		}
@@ -208,7 +210,8 @@ public class SW_NetworkManager : MonoBehaviour {
 		}
 	}
 
-	// with auto-connect on, connects once per run to a saved server as soon as discovery finds it
+	// with auto-connect on, connects to a saved server as soon as discovery finds it, unless a connection
+	// was made before in this run
 	private void autoConnect(){
 		if(autoConnectDone || !NETWORK_GLOBALS.serverList.autoConnect || getStatusConnection() != 0
 			|| SwarmApp_NetworkManager.instance == null || SwarmApp_NetworkManager.instance.getRequestToConnect()){
@@ -216,7 +219,6 @@ public class SW_NetworkManager : MonoBehaviour {
 		}
 		foreach(SW_Server server in NETWORK_GLOBALS.serverList.listOfServers){
 			if(server.saveIt && server.active && server.idServer.Length > 0){
-				autoConnectDone = true;
 				SwarmApp_NetworkManager.instance.startTCPConnection(server.idServer);
 				return;
 			}
