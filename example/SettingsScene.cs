@@ -15,6 +15,12 @@ static class SettingsScene {
 		Container_Profile_Toggle_Buttons pl = Profiles(landscape), pp = Profiles(portrait);
 		pl.buttonContainerToggleDifferentOrientation = pp;
 		pp.buttonContainerToggleDifferentOrientation = pl;
+		m.hostEntryTemplates = new button_connection_server[] { HostList(landscape), HostList(portrait) };
+		// G33: the two auto-connect switches follow each other, so on the very first start both show and store the
+		// default (on) instead of each storing its own value when it starts.
+		UIToggle al = Find<UIToggle>(landscape, "Panels/App/AutoConnect"), ap = Find<UIToggle>(portrait, "Panels/App/AutoConnect");
+		EventDelegate.Add(al.onChange, () => ap.Set(UIToggle.current.value));
+		EventDelegate.Add(ap.onChange, () => al.Set(UIToggle.current.value));
 
 		CheckOrientation o = B.Add<CheckOrientation>("Orientation");
 		o.m_renderCamLandscape = Cam("CamLandscape", o.gameObject);
@@ -25,6 +31,22 @@ static class SettingsScene {
 
 	static Container_Profile_Toggle_Buttons Profiles(GameObject layout) {
 		return layout.transform.Find("Profiles").GetComponent<Container_Profile_Toggle_Buttons>();
+	}
+
+	static T Find<T>(GameObject layout, string path) where T : Component {
+		return layout.transform.Find(path).GetComponent<T>();
+	}
+
+	/// <summary>The connection panel's host list (scroll view, grid) with the hidden entry ManagerWeldabexSettings copies per server.</summary>
+	static button_connection_server HostList(GameObject layout) {
+		GameObject grid = B.Add<UIGrid>("Grid", B.Add<UIScrollView>("Hosts", layout.transform.Find("Panels/Connection").gameObject).gameObject).gameObject;
+		button_connection_server entry = Tap<button_connection_server>("Host", grid, null, null);
+		entry.Name = B.Add<UILabel>("Name", entry.gameObject);
+		entry.IP = B.Add<UILabel>("IP", entry.gameObject);
+		entry.textColorActivated = Color.white;
+		entry.textColorDeactivated = new Color(0.5f, 0.5f, 0.5f, 1f);
+		entry.gameObject.SetActive(false);
+		return entry;
 	}
 
 	static Camera Cam(string name, GameObject parent) {

@@ -25,6 +25,8 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 
 	public PopUpHandler_StandAlone PopUpHandlerLandscape;
 	public PopUpHandler_StandAlone PopUpHandlerPortrait;
+	// one inactive host entry per connection list, copied for each server found
+	public button_connection_server[] hostEntryTemplates;
 
 	public ColorPickerColorCodes colorCodes = new ColorPickerColorCodes();
 	private indicator_profile_marker[] allIndicator;
@@ -96,6 +98,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 	/// criticalMessage is never cleared.
 	/// </summary>
 	public void timerFunction() {
+		refreshHostEntries();
 		string productData = string.Empty;
 		if(SwarmApp_NetworkManager.instance==null && !criticalMessage){
 			criticalMessage = true;
@@ -155,6 +158,38 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 			}
 		}
 
+	}
+
+	/// <summary>
+	/// Keeps the connection lists in step with the servers found: beside each template one entry per
+	/// server, named after its id, with its name and address.
+	/// </summary>
+	private void refreshHostEntries() {
+		if(SwarmApp_NetworkManager.instance == null || hostEntryTemplates == null){
+			return;
+		}
+		List<ActiveServer> servers = SwarmApp_NetworkManager.instance.getAvailableServer();
+		foreach(button_connection_server template in hostEntryTemplates){
+			Transform list = template.transform.parent;
+			foreach(Transform entry in list){
+				if(entry != template.transform && !servers.Exists(server => server.serverID == entry.name)){
+					Destroy(entry.gameObject);
+				}
+			}
+			// a server added by address has no id until it answers
+			foreach(ActiveServer server in servers.FindAll(server => server.serverID.Length > 0)){
+				Transform found = list.FindChild(server.serverID);
+				button_connection_server entry = (found != null) ? found.GetComponent<button_connection_server>() : Instantiate(template);
+				if(found == null){
+					entry.name = entry.serverID = server.serverID;
+					entry.transform.SetParent(list, false);
+					entry.gameObject.SetActive(true);
+				}
+				entry.Name.text = getFormattedText(server.serverName);
+				entry.IP.text = server.serverIPasString;
+			}
+			list.GetComponent<UIGrid>().repositionNow = true;
+		}
 	}
 
 	public WeldabexSettingsContainer getWeldabexSettings() {
