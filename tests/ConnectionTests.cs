@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -17,5 +18,153 @@ public class ConnectionTests {
 			one.Stop();
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains(one.id), 20));
 		}
+	}
+
+	[Fact]
+	public void ConnectAndPair_ConfirmPairingUntilTheServerAnswers_ThenConnectingAndSwarmApp() {
+		using (App app = new App()) {
+			MouseServer one = app.Server("PC One", 2, "ask");
+			TapEntry(app, one);
+			Assert.True(app.Shows("/Canvas/ConfirmPairing/Text: Please confirm the pairing on your PC."));
+			Assert.True(one.askPending);
+			one.answer(true);
+			// G6: the loading text says so before the main scene loads
+			Assert.True(app.Shows("/Canvas/ConfirmPairing/Connecting: CONNECTING"));
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "SwarmApp"));
+		}
+	}
+
+	[Fact]
+	public void ConnectAndPair_DeniedShowsAccessDenied_AServerGoneShowsTheConnectionError() {
+		using (App app = new App()) {
+			MouseServer denying = app.Server("PC Two", 3, "deny");
+			TapEntry(app, denying);
+			Assert.True(app.Shows("/Canvas/AccessDenied/Text: Access denied."));
+
+			MouseServer gone = app.Server("PC One", 2);
+			Assert.True(app.RunUntil(() => GameObject.Find("/Canvas/ServerList/TouchArea/" + gone.id) != null));
+			gone.Stop();
+			TapEntry(app, gone);
+			Assert.True(app.Shows("/Canvas/ConnectionError/Text: Cannot connect to the server."));
+			Assert.Equal("Start", Player.LoadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void ConnectAndPair_TheServerStoppingShowsDisconnected_AndTheSettingsGoBackToTheirDefaults() {
+		using (App app = new App()) {
+			MouseServer one = app.Server("PC One", 2);
+			app.OpenSettings(one);
+			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop"));
+			Assert.DoesNotContain("popup /PopUpsLandscape/Connected", app.Do("show"));
+			one.Stop();
+			Assert.True(app.Shows("popup /PopUpsLandscape/Disconnected"));
+			Assert.Contains("/Landscape/Profile/Label: Not connected to a Swarm Server.", app.Do("show"));
+		}
+	}
+
+	[Fact]
+	public void AddHostByAddress_AnUnlistedServerConnects_NoServerThereIsAnError_NotAnAddressIsRefused() {
+		using (App app = new App()) {
+			MouseServer one = app.Server("PC One", 2);
+			app.OpenSettings(one);
+			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop"));
+			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
+			app.Do("tap /PopUpsLandscape/ManageHosts/AddHost");
+			app.Do("send /PopUpsLandscape/AddHost sendInput abc");
+			Assert.Contains("/PopUpsLandscape/AddHost/IP: Not a valid IP-Address.", app.Do("show"));
+
+			// no server there: the error, and the connection to PC One is given up for it
+			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.9");
+			Assert.True(app.Shows("popup /PopUpsLandscape/ConnectionError"));
+			Assert.True(app.Shows("/Landscape/Profile/Label: Not connected to a Swarm Server."));
+			// listed without an id until it times out; the host lists skip it
+			Assert.True(app.RunUntil(() => SwarmApp_NetworkManager.instance.getAvailableServer().Exists(s => s.serverID.Length == 0)));
+
+			// not discovered yet: G4
+			MouseServer two = app.Server("PC Two", 3);
+			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
+			app.Do("tap /PopUpsLandscape/ManageHosts/AddHost");
+			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.3");
+			Assert.True(app.Shows("popup /PopUpsLandscape/Connected"));
+			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop", 3));
+			// the server added by address takes the id of its answer
+			Assert.True(app.RunUntil(() => NETWORK_GLOBALS.serverList.findServerConnected()?.idServer == two.id));
+		}
+	}
+
+	[Fact]
+	public void HostsInSettings_OneEntryPerServer_ConnectedHighlighted_TapThenConnectConnectsToIt() {
+		using (App app = new App()) {
+			MouseServer one = app.Server("PC One", 2), two = app.Server("PC Two", 3);
+			app.OpenSettings(one);
+			app.Do("tap /Landscape/Menu/Connection");
+			string hosts = "/Landscape/Panels/Connection/Hosts/Grid/";
+			Assert.True(app.Shows(hosts + two.id + "/Name: PC Two"));
+			Assert.True(app.Shows("active " + hosts + one.id + "\n"));
+			string screen = app.Do("show");
+			Assert.Contains(hosts + one.id + "/Name: PC One", screen);
+			Assert.Contains(hosts + one.id + "/IP: 127.0.0.2", screen);
+			Assert.Contains(hosts + two.id + "/IP: 127.0.0.3", screen);
+			Assert.DoesNotContain("active " + hosts + two.id, screen);
+
+			one.Stop();
+			Assert.True(app.RunUntil(() => !SwarmApp_NetworkManager.instance.isConnected()));
+			app.Do("tap " + hosts + two.id);
+			Assert.Contains("popup /PopUpsLandscape/ManageHosts", app.Do("show"));
+			Assert.True(app.Shows("active /PopUpsLandscape/ManageHosts/Connect"));
+			app.Do("tap /PopUpsLandscape/ManageHosts/Connect");
+			Assert.True(app.Shows("popup /PopUpsLandscape/Connected"));
+			Assert.True(app.Shows("active " + hosts + two.id + "\n"));
+			Assert.True(app.RunUntil(() => !app.Do("show").Contains(one.id), 20));
+		}
+	}
+
+	[Fact]
+	public void AutoConnect_OnAtFirstStart_KeptOverARestart_ConnectsByItself_OffIsKeptToo() {
+		string data;
+		using (App app = new App()) {
+			data = app.dataPath;
+			app.OpenSettings(app.Server("PC One", 2));
+			app.Do("tap /Landscape/Menu/App");
+			// G33: both orientations' switches agree on the first start, and that is what is stored
+			Assert.True(app.Shows("toggle /Landscape/Panels/App/AutoConnect: on"));
+			Assert.True(NETWORK_GLOBALS.serverList.autoConnect);
+		}
+		using (App app = new App(data)) {
+			app.Server("PC One", 2);
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "SwarmApp"));
+			app.Do("tap /GUICanvas/WeldabexSettingsButton");
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "Weldabex Settings"));
+			app.Do("tap /Landscape/Menu/App");
+			Assert.True(app.Shows("toggle /Landscape/Panels/App/AutoConnect: on"));
+			app.Do("tap /Landscape/Panels/App/AutoConnect");
+		}
+		using (App app = new App(data)) {
+			MouseServer one = app.Server("PC One", 2);
+			Assert.True(app.RunUntil(() => GameObject.Find("/Canvas/ServerList/TouchArea/" + one.id) != null));
+			app.Run(1);
+			Assert.Equal(0, SwarmApp_NetworkManager.instance.getConnectionStatus());
+			app.OpenSettings(one);
+			app.Do("tap /Landscape/Menu/App");
+			Assert.True(app.Shows("toggle /Landscape/Panels/App/AutoConnect: off"));
+		}
+	}
+
+	[Fact]
+	public void SavedData_AnUnreadableFileGivesNoSavedServersAndNoAutoConnect() {
+		string data = Directory.CreateTempSubdirectory("swarm").FullName;
+		File.WriteAllText(Path.Combine(data, "network_data.xml"), "<data autoConnect=\"1\"><server id=\"x\" name=\"PC\" ip=\"no address\" /></data>");
+		using (App app = new App(data)) {
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "Start"));
+			Assert.False(NETWORK_GLOBALS.serverList.autoConnect);
+			Assert.Equal(0, NETWORK_GLOBALS.serverList.Count);
+		}
+	}
+
+	static void TapEntry(App app, MouseServer server) {
+		string entry = "/Canvas/ServerList/TouchArea/" + server.id;
+		Assert.True(app.RunUntil(() => GameObject.Find(entry) != null));
+		app.Do("tap " + entry);
 	}
 }
