@@ -15,8 +15,11 @@ static class SettingsScene {
 		Container_Profile_Toggle_Buttons pl = Profiles(landscape), pp = Profiles(portrait);
 		pl.buttonContainerToggleDifferentOrientation = pp;
 		pp.buttonContainerToggleDifferentOrientation = pl;
-		// Both layouts stay active, so the other layout's lock switch would write AutoRotation every frame: the copies follow each other.
-		foreach (string app in new string[] { "Panels/App/LockRotation", "Panels/App/StatusBar" }) Mirror(landscape.transform.Find(app), portrait.transform.Find(app));
+		m.hostEntryTemplates = new button_connection_server[] { HostList(landscape), HostList(portrait) };
+		// Both layouts stay active, so each app switch has a copy per layout: the copies follow each other. Otherwise the
+		// other layout's lock switch writes AutoRotation every frame, and on the very first start the two auto-connect
+		// switches would each store their own value (G33).
+		foreach (string app in new string[] { "Panels/App/LockRotation", "Panels/App/StatusBar", "Panels/App/AutoConnect" }) Mirror(landscape.transform.Find(app), portrait.transform.Find(app));
 
 		CheckOrientation o = B.Add<CheckOrientation>("Orientation");
 		o.m_renderCamLandscape = Cam("CamLandscape", o.gameObject);
@@ -33,6 +36,18 @@ static class SettingsScene {
 
 	static Container_Profile_Toggle_Buttons Profiles(GameObject layout) {
 		return layout.transform.Find("Profiles").GetComponent<Container_Profile_Toggle_Buttons>();
+	}
+
+	/// <summary>The connection panel's host list (scroll view, grid) with the hidden entry ManagerWeldabexSettings copies per server.</summary>
+	static button_connection_server HostList(GameObject layout) {
+		GameObject grid = B.Add<UIGrid>("Grid", B.Add<UIScrollView>("Hosts", layout.transform.Find("Panels/Connection").gameObject).gameObject).gameObject;
+		button_connection_server entry = Tap<button_connection_server>("Host", grid, null, null);
+		entry.Name = B.Add<UILabel>("Name", entry.gameObject);
+		entry.IP = B.Add<UILabel>("IP", entry.gameObject);
+		entry.textColorActivated = Color.white;
+		entry.textColorDeactivated = new Color(0.5f, 0.5f, 0.5f, 1f);
+		entry.gameObject.SetActive(false);
+		return entry;
 	}
 
 	static Camera Cam(string name, GameObject parent) {
