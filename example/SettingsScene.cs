@@ -302,7 +302,6 @@ static class SettingsScene {
 		button_connect connect = Tap<button_connect>("Connect", hosts.gameObject, null, null);
 		B.Add<UISprite>("Icon", connect.gameObject);
 		B.Add<UILabel>("Label", connect.gameObject).text = "Connect";
-		B.Add<UIGrid>("Grid", B.Add<UIScrollView>("Hosts", hosts.gameObject).gameObject);
 		button_adddelete_host add = Tap<button_adddelete_host>("AddHost", hosts.gameObject, null, () => { h.hideAll(); h.show_PopUp_AddHostManually(); });
 		add.Name = B.Add<UILabel>("Name", add.gameObject);
 		add.Name.text = "Add host";

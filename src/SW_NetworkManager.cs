@@ -195,6 +195,10 @@ public class SW_NetworkManager : MonoBehaviour {
 		}
 		connection.status = 0;
 		server.connected = false;
+		// a document not fetched yet must not bring back the settings of a server that is gone
+		if(actions != null){
+			actions.setProductData(string.Empty);
+		}
 	}
 
 	private void handleLine(SW_TCP_WP8 connection, SW_Server server, string line){
