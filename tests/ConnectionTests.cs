@@ -59,7 +59,13 @@ public class ConnectionTests {
 			Assert.DoesNotContain("popup /PopUpsLandscape/Connected", app.Do("show"));
 			one.Stop();
 			Assert.True(app.Shows("popup /PopUpsLandscape/Disconnected"));
-			Assert.Contains("/Landscape/Profile/Label: Not connected to a Swarm Server.", app.Do("show"));
+			Assert.True(app.Shows("/Landscape/DPISwitcher/MainLabel: 200"));
+			string screen = app.Do("show");
+			Assert.Contains("/Landscape/Profile/Label: Not connected to a Swarm Server.", screen);
+			Assert.Contains("/Landscape/LEDOnOff/ButtonLabel: LED Off", screen);
+			Assert.Contains("/Landscape/TopView/Container - Top Buttons/Container Buttons/Button1: Blank", screen);
+			Assert.Contains("/Landscape/SideView/PopUpLabel: - Blank -", screen);
+			Assert.DoesNotContain("/Landscape/Profiles/Profile2/", screen);
 		}
 	}
 

@@ -232,23 +232,6 @@ public class MouseSettingsTests {
 		}
 	}
 
-	[Fact]
-	public void ServerGone_EveryControlIsReset() {
-		using (App app = new App()) {
-			MouseServer server = app.Server("PC One", 2);
-			app.OpenSettings(server);
-			Assert.True(app.Shows(L + "/Profile/Label: Profile 1: Desktop"));
-			server.Stop();
-			Assert.True(app.Shows(L + "/Profile/Label: Not connected to a Swarm Server."));
-			string screen = app.Do("show");
-			Assert.Contains(L + "/LEDOnOff/ButtonLabel: LED Off", screen);
-			Assert.Contains(Top + "Button1: Blank", screen);
-			Assert.Contains(L + "/SideView/PopUpLabel: - Blank -", screen);
-			Assert.DoesNotContain(L + "/Profiles/Profile2/", screen);
-			Assert.True(app.Shows(L + "/DPISwitcher/MainLabel: 200"));
-		}
-	}
-
 	/// <summary>A stand-in server on 127.0.0.N whose starting document is mouse.xml changed by edit; the caller stops it.</summary>
 	static MouseServer EditedServer(string name, int n, Func<string, string> edit) {
 		string file = Path.Combine(Directory.CreateTempSubdirectory("mouse").FullName, "mouse.xml");
