@@ -41,7 +41,7 @@ static class SettingsScene {
 	/// <summary>The connection panel's host list (scroll view, grid) with the hidden entry ManagerWeldabexSettings copies per server.</summary>
 	static button_connection_server HostList(GameObject layout) {
 		GameObject grid = B.Add<UIGrid>("Grid", B.Add<UIScrollView>("Hosts", layout.transform.Find("Panels/Connection").gameObject).gameObject).gameObject;
-		button_connection_server entry = Tap<button_connection_server>("Host", grid, null, null);
+		button_connection_server entry = B.Tap<button_connection_server>("Host", grid, null, null);
 		entry.Name = B.Add<UILabel>("Name", entry.gameObject);
 		entry.IP = B.Add<UILabel>("IP", entry.gameObject);
 		entry.textColorActivated = Color.white;
@@ -83,12 +83,12 @@ static class SettingsScene {
 
 		ProfileTabs(root, profileLabel, pages, landscape ? 1920f : 1080f, landscape ? 8 : 9);
 
-		Setting<Button_WeldabexSettings_LEDOnOff>("LEDOnOff", root, 1);
-		Setting<Button_WeldabexSettings_AutoSwitch>("AutoSwitch", root, 1);
-		Setting<Button_WeldabexSettings_Set_Default>("SetDefault", root, 1);
-		Setting<Button_WeldabexSettings_LED_Effect>("LEDEffect", root, 4);
-		Setting<Button_WeldabexSettings_LEDSpeed>("LEDSpeed", root, 3);
-		Button_WeldabexSettings_LEDColors colors = Setting<Button_WeldabexSettings_LEDColors>("LEDColors", root, 0);
+		B.Setting<Button_WeldabexSettings_LEDOnOff>("LEDOnOff", root, 1);
+		B.Setting<Button_WeldabexSettings_AutoSwitch>("AutoSwitch", root, 1);
+		B.Setting<Button_WeldabexSettings_Set_Default>("SetDefault", root, 1);
+		B.Setting<Button_WeldabexSettings_LED_Effect>("LEDEffect", root, 4);
+		B.Setting<Button_WeldabexSettings_LEDSpeed>("LEDSpeed", root, 3);
+		Button_WeldabexSettings_LEDColors colors = B.Setting<Button_WeldabexSettings_LEDColors>("LEDColors", root, 0);
 		colors.transform.Find("ButtonLabel").GetComponent<UILabel>().text = "LED Colors";
 		colors.ambientSprite = B.Add<UISprite>("Ambient", colors.gameObject);
 		colors.eventSprite = B.Add<UISprite>("Event", colors.gameObject);
@@ -117,7 +117,7 @@ static class SettingsScene {
 			// The caption is a child, so button_profile_toggle.hide() hides it with the tab.
 			B.Add<UILabel>("Caption", p).text = "Profile " + n;
 			p.AddComponent<button_profile_toggle>().profile_toggle_id = n;
-			Button_Toggle t = Tap<Button_Toggle>("Toggle_Button", p, null, null);
+			Button_Toggle t = B.Tap<Button_Toggle>("Toggle_Button", p, null, null);
 			t.buttonID = "profile_toggle_0" + n;
 			t.activeMarker = new Transform[] { B.Add<UISprite>("Marker", t.gameObject).transform };
 			EffectScrollViewSwipe swipe = t.gameObject.AddComponent<EffectScrollViewSwipe>();
@@ -137,20 +137,6 @@ static class SettingsScene {
 		loading.buttonsToDeactivate = new BoxCollider[0];
 	}
 
-	/// <summary>A SwarmSettingsButton with the children it looks up.</summary>
-	static T Setting<T>(string name, GameObject parent, short states) where T : SwarmSettingsButton {
-		T b = Tap<T>(name, parent, null, null);
-		b.toggleStates = states;
-		B.Add<UISprite>("Icon_0", B.Obj("IconContainer", b.gameObject));
-		B.Add<UILabel>("MainLabel", b.gameObject);
-		B.Add<UILabel>("SubLabel", b.gameObject);
-		B.Add<UILabel>("ButtonLabel", b.gameObject);
-		b.toggleIndicatorContainer = B.Add<UISprite>("Indicators", b.gameObject).transform;
-		b.prefabToggleSprite = B.Add<UISprite>("IndicatorTemplate", b.gameObject).gameObject;
-		b.prefabToggleSprite.SetActive(false);
-		return b;
-	}
-
 	/// <summary>The colour picker: Container_Color_Picker → Presets/Custom/Flow → swatches, the two channel tabs and Close.</summary>
 	static PopUp_Fullscreen_ColorPicker ColorPicker(GameObject parent) {
 		PopUp_Fullscreen_ColorPicker p = B.Add<PopUp_Fullscreen_ColorPicker>("ColorPicker", parent);
@@ -164,12 +150,12 @@ static class SettingsScene {
 		ambient.dependencyButtonsContrastBehaviour = new DependencyButton[] { ev };
 		ev.dependencyButtonsContrastBehaviour = new DependencyButton[] { ambient };
 		ambient.isActivated = true;
-		Tap<StandardButton>("Close", p.gameObject, "Close", p.hide);
+		B.Tap<StandardButton>("Close", p.gameObject, "Close", p.hide);
 		return p;
 	}
 
 	static void Swatch(string id, GameObject group) {
-		Button_Color_Picker b = Tap<Button_Color_Picker>(id, group, null, null);
+		Button_Color_Picker b = B.Tap<Button_Color_Picker>(id, group, null, null);
 		b.buttonID = "color_picker_" + id;
 		foreach (string child in new string[] { "ActiveMarker", "Color", "ColorCustomBackground", "Background" })
 			B.Add<UISprite>(child, b.gameObject);
@@ -177,7 +163,7 @@ static class SettingsScene {
 
 	// DependencyButton skips the base press (no DoOnPress), so the action hangs on a UIButton.
 	static DependencyButton ChannelTab(string name, GameObject parent, EventDelegate.Callback action) {
-		DependencyButton b = Tap<DependencyButton>(name, parent, name, null);
+		DependencyButton b = B.Tap<DependencyButton>(name, parent, name, null);
 		b.dependencyButtonsSameBehaviour = new DependencyButton[0];
 		EventDelegate.Add(b.gameObject.AddComponent<UIButton>().onClick, action);
 		return b;
@@ -205,8 +191,8 @@ static class SettingsScene {
 		};
 		EventDelegate.Add(entries[0].DoOnPress, () => open(0));
 		EventDelegate.Add(entries[1].DoOnPress, () => open(1));
-		Tap<button_help>("Help", menu, "Help", () => open(2));
-		NavigationButton back = Tap<NavigationButton>("Back", menu, "Back", () => open(-1));
+		B.Tap<button_help>("Help", menu, "Help", () => open(2));
+		NavigationButton back = B.Tap<NavigationButton>("Back", menu, "Back", () => open(-1));
 		back.activeMarker = B.Add<UISprite>("Marker", back.gameObject).transform;
 		back.activeBackground = B.Add<UISprite>("Background", back.gameObject).transform;
 
@@ -224,22 +210,22 @@ static class SettingsScene {
 			tab.dragPanel = slides;
 		}
 
-		Tap<StandardButton>("ManageHosts", connection.gameObject, "Manage hosts", h.show_PopUp_ManageHosts);
+		B.Tap<StandardButton>("ManageHosts", connection.gameObject, "Manage hosts", h.show_PopUp_ManageHosts);
 
 		Switch<button_lockRotation>("LockRotation", app.gameObject, "Lock rotation").Hook((b, v) => b.toggledButtonTo(v));
 		Switch<button_statusbarhidden>("StatusBar", app.gameObject, "Hide status bar").Hook((b, v) => b.toggledButtonTo(v));
 		Switch<button_autoconnect>("AutoConnect", app.gameObject, "Auto connect").Hook((b, v) => b.toggledButtonTo(v));
 
-		Tap<Button_Link_Privacy_Policy>("Privacy", help.gameObject, "Privacy policy", null);
-		Tap<Button_Link_Support_Website>("Support", help.gameObject, "Support website", null);
-		Tap<Button_Link_Terms_of_use>("Terms", help.gameObject, "Terms of use", null);
-		Tap<Button_Link_Video_Tutorials>("Videos", help.gameObject, "Video tutorials", null);
-		Tap<button_webHelp>("WebHelp", help.gameObject, "Web help", null);
-		Tap<Button_Link_Connection_Help>("ConnectionHelp", help.gameObject, "Connection help", h.show_PopUp_ConnectionHelp);
+		B.Tap<Button_Link_Privacy_Policy>("Privacy", help.gameObject, "Privacy policy", null);
+		B.Tap<Button_Link_Support_Website>("Support", help.gameObject, "Support website", null);
+		B.Tap<Button_Link_Terms_of_use>("Terms", help.gameObject, "Terms of use", null);
+		B.Tap<Button_Link_Video_Tutorials>("Videos", help.gameObject, "Video tutorials", null);
+		B.Tap<button_webHelp>("WebHelp", help.gameObject, "Web help", null);
+		B.Tap<Button_Link_Connection_Help>("ConnectionHelp", help.gameObject, "Connection help", h.show_PopUp_ConnectionHelp);
 	}
 
 	static button_main_menu MenuEntry(string name, GameObject menu) {
-		button_main_menu b = Tap<button_main_menu>(name, menu, null, null);
+		button_main_menu b = B.Tap<button_main_menu>(name, menu, null, null);
 		b.gameObject.AddComponent<UIButton>();
 		b.activeMarker = B.Add<UISprite>("Marker", b.gameObject);
 		b.labelName = B.Add<UILabel>("Label", b.gameObject);
@@ -251,7 +237,7 @@ static class SettingsScene {
 
 	/// <summary>An app-settings switch: the class, UIToggle, collider and the check-box look with its "Checkbox" children.</summary>
 	static T Switch<T>(string name, GameObject parent, string caption) where T : StandardButton {
-		T b = Tap<T>(name, parent, caption, null);
+		T b = B.Tap<T>(name, parent, caption, null);
 		UIToggle toggle = b.gameObject.AddComponent<UIToggle>();
 		behaviorSettingToggle look = b.gameObject.AddComponent<behaviorSettingToggle>();
 		GameObject box = B.Obj("Checkbox", b.gameObject);
@@ -264,71 +250,62 @@ static class SettingsScene {
 		EventDelegate.Add(b.GetComponent<UIToggle>().onChange, () => toggled(b, UIToggle.current.value));
 	}
 
-	/// <summary>A tappable NGUI button: the class, a BoxCollider, an optional caption and an optional DoOnPress action.</summary>
-	static T Tap<T>(string name, GameObject parent, string caption, EventDelegate.Callback action) where T : StandardButton {
-		T b = B.Add<T>(name, parent);
-		b.gameObject.AddComponent<BoxCollider>();
-		if (caption != null) b.gameObject.AddComponent<UILabel>().text = caption;
-		if (action != null) EventDelegate.Add(b.DoOnPress, action);
-		return b;
-	}
-
 	/// <summary>A pop-up handler root with its ten pop-ups (hidden), their messages and buttons.</summary>
 	static PopUpHandler_StandAlone Handler(string name) {
 		PopUpHandler_StandAlone h = B.Add<PopUpHandler_StandAlone>(name);
 		GameObject r = h.gameObject;
 
 		PopUp_SwitchHost switchHost = PopUp<PopUp_SwitchHost>("SwitchHost", r, "Do you want to connect to the selected host? The current connection will be terminated.");
-		Tap<StandardButton>("Yes", switchHost.gameObject, "Yes", h.pressed_Yes);
-		Tap<Button_Cancel>("Cancel", switchHost.gameObject, "Cancel", h.pressed_Cancel);
+		B.Tap<StandardButton>("Yes", switchHost.gameObject, "Yes", h.pressed_Yes);
+		B.Tap<Button_Cancel>("Cancel", switchHost.gameObject, "Cancel", h.pressed_Cancel);
 		h.transformPopUpSwitchHost = switchHost;
 
 		PopUp_AccessDenied denied = PopUp<PopUp_AccessDenied>("AccessDenied", r, "Access denied. The pairing was refused on the host computer.");
-		Tap<Button_OKAY>("Okay", denied.gameObject, "Okay", () => { h.pressed_Okay(); denied.hide(); });
-		Tap<StandardButton>("Help", denied.gameObject, "Help", h.pressed_Help);
+		B.Tap<Button_OKAY>("Okay", denied.gameObject, "Okay", () => { h.pressed_Okay(); denied.hide(); });
+		B.Tap<StandardButton>("Help", denied.gameObject, "Help", h.pressed_Help);
 		h.transformPopUpAccesDenied = denied;
 
 		PopUp_ConfirmPairing pairing = PopUp<PopUp_ConfirmPairing>("ConfirmPairing", r, "Please confirm the pairing on your PC.");
-		Tap<StandardButton>("Back", pairing.gameObject, "Back", () => { h.pressed_Back(); pairing.hide(); });
+		B.Tap<StandardButton>("Back", pairing.gameObject, "Back", () => { h.pressed_Back(); pairing.hide(); });
 		h.transformPopUpConfirmPairing = pairing;
 
 		PopUp_ConnectionError error = PopUp<PopUp_ConnectionError>("ConnectionError", r, "Cannot connect to selected host computer. Please read connection help for assistance.");
-		Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", h.pressed_Cancel);
+		B.Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", h.pressed_Cancel);
 		// "Please read connection help": pressed_Help acts only in Access Denied, so this one opens the guide itself.
-		Tap<Button_Link_Connection_Help>("Help", error.gameObject, "Help", () => { h.hideAll(); h.show_PopUp_ConnectionHelp(); });
+		B.Tap<Button_Link_Connection_Help>("Help", error.gameObject, "Help", () => { h.hideAll(); h.show_PopUp_ConnectionHelp(); });
 		h.transformPopUpConnectionError = error;
 
 		PopUp_ManageHosts hosts = PopUp<PopUp_ManageHosts>("ManageHosts", r, "Manage hosts");
-		button_connect connect = Tap<button_connect>("Connect", hosts.gameObject, null, null);
+		button_connect connect = B.Tap<button_connect>("Connect", hosts.gameObject, null, null);
 		B.Add<UISprite>("Icon", connect.gameObject);
 		B.Add<UILabel>("Label", connect.gameObject).text = "Connect";
-		button_adddelete_host add = Tap<button_adddelete_host>("AddHost", hosts.gameObject, null, () => { h.hideAll(); h.show_PopUp_AddHostManually(); });
+		button_adddelete_host add = B.Tap<button_adddelete_host>("AddHost", hosts.gameObject, null, () => { h.hideAll(); h.show_PopUp_AddHostManually(); });
 		add.Name = B.Add<UILabel>("Name", add.gameObject);
 		add.Name.text = "Add host";
 		add.IP = B.Add<UILabel>("IP", add.gameObject);
-		Tap<Button_Cancel>("Cancel", hosts.gameObject, "Cancel", h.pressed_Cancel);
+		B.Tap<Button_Cancel>("Cancel", hosts.gameObject, "Cancel", h.pressed_Cancel);
 		h.transformPopUpManageHosts = hosts;
 
 		PopUp_Message_Connected connected = PopUp<PopUp_Message_Connected>("Connected", r, "Connected.");
-		Tap<Button_OKAY>("Okay", connected.gameObject, "Okay", () => { h.pressed_Okay(); connected.hide(); });
+		B.Tap<Button_OKAY>("Okay", connected.gameObject, "Okay", () => { h.pressed_Okay(); connected.hide(); });
 		h.transformPopUpMessageConnected = connected;
 
 		PopUp_Message_Disconnected disconnected = PopUp<PopUp_Message_Disconnected>("Disconnected", r, "Disconnected.");
-		Tap<Button_OKAY>("Okay", disconnected.gameObject, "Okay", () => { h.pressed_Okay(); disconnected.hide(); });
+		B.Tap<Button_OKAY>("Okay", disconnected.gameObject, "Okay", () => { h.pressed_Okay(); disconnected.hide(); });
 		h.transformPopUpMessageDisconnected = disconnected;
 
 		// Input: `send /PopUps.../AddHost sendInput 127.0.0.2`.
 		PopUp_AddHostManually addHost = PopUp<PopUp_AddHostManually>("AddHost", r, "Enter the IP address of your PC.");
 		addHost.ipField = B.Add<UILabel>("IP", addHost.gameObject);
-		Tap<Button_Cancel>("Cancel", addHost.gameObject, "Cancel", () => { h.pressed_Cancel(); addHost.hide(); });
+		B.Tap<Button_Cancel>("Cancel", addHost.gameObject, "Cancel", () => { h.pressed_Cancel(); addHost.hide(); });
 		h.transformPopUpAddHostManually = addHost;
 
 		PopUp_ConnectionGuide guide = PopUp<PopUp_ConnectionGuide>("ConnectionHelp", r, "Start the server on your PC. Phone and PC must be in the same network.");
-		Tap<Button_OKAY>("Okay", guide.gameObject, "Okay", () => { h.pressed_Okay(); guide.hide(); });
+		B.Tap<Button_OKAY>("Okay", guide.gameObject, "Okay", () => { h.pressed_Okay(); guide.hide(); });
 		h.transformPopUpConnectionHelp = guide;
 
 		PopUp_OOPS oops = PopUp<PopUp_OOPS>("OOPS", r, "OOPS! No mouse found. Please plug the mouse into your PC.");
-		Tap<button_tryAgain>("TryAgain", oops.gameObject, "Try again", null);
+		B.Tap<button_tryAgain>("TryAgain", oops.gameObject, "Try again", null);
 		h.transformPopUpOOPS = oops;
 
 		EventDelegate.Add(h.DoOnPressYes, h.hideAll);

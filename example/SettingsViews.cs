@@ -5,10 +5,10 @@ using B = Build;
 
 static class SettingsViews {
 	public static void Build(ManagerWeldabexSettings manager, GameObject layout, bool landscape) {
-		Button_WeldabexSettings_DPISwitcher switcher = SettingsButton<Button_WeldabexSettings_DPISwitcher>("DPISwitcher", layout, "");
+		Button_WeldabexSettings_DPISwitcher switcher = B.Setting<Button_WeldabexSettings_DPISwitcher>("DPISwitcher", layout, 0);
 		PopUp_Fullscreen_DPISwitcher dpi = DpiPopUp(layout, switcher);
 		// G8: the opener snapshots the values that Cancel restores.
-		OnTap(SettingsButton<Button_WeldabexSettings_DPISettings>("DPISettings", layout, "DPI Settings"), () => { dpi.show(); dpi.onStartPopup(); });
+		EventDelegate.Add(B.Setting<Button_WeldabexSettings_DPISettings>("DPISettings", layout, 0, "DPI Settings").DoOnPress, () => { dpi.show(); dpi.onStartPopup(); });
 		GameObject top = TopView(layout);
 		GameObject side = SideView(layout);
 		if (landscape) {
@@ -20,21 +20,6 @@ static class SettingsViews {
 			manager.weldabexTopViewPortrait = top;
 			manager.weldabexSideViewPortrait = side;
 		}
-	}
-
-	/// <summary>A SwarmSettingsButton with the children its Awake looks up.</summary>
-	static T SettingsButton<T>(string name, GameObject parent, string caption) where T : SwarmSettingsButton {
-		GameObject go = B.Obj(name, parent);
-		B.Add<UISprite>("Icon_0", B.Obj("IconContainer", go));
-		B.Add<UILabel>("MainLabel", go);
-		B.Add<UILabel>("SubLabel", go);
-		B.Add<UILabel>("ButtonLabel", go).text = caption;
-		GameObject indicator = B.Add<UISprite>("Indicator", go).gameObject;
-		indicator.SetActive(false);
-		T button = Button<T>(go);
-		button.toggleIndicatorContainer = B.Add<UISprite>("Indicators", go).transform;
-		button.prefabToggleSprite = indicator;
-		return button;
 	}
 
 	/// <summary>
@@ -58,21 +43,21 @@ static class SettingsViews {
 			popup.dpiSliderButtons[i] = slider.transform;
 			popup.dpiSetStepsButtons[i] = step.transform;
 		}
-		OnTap(Button<Button_Save>(B.Obj("Save", popup.gameObject)), () => { popup.saveValues(); popup.hide(); });
-		OnTap(Button<Button_Cancel>(B.Obj("Cancel", popup.gameObject)), () => { popup.cancelValues(); popup.hide(); });
-		OnTap(Button<StandardButton>(B.Obj("ShowPresets", popup.gameObject)), popup.showDPIPresets);
-		OnTap(Button<StandardButton>(B.Obj("ShowSteps", popup.gameObject)), popup.showSetSteps);
+		B.Tap<Button_Save>("Save", popup.gameObject, null, () => { popup.saveValues(); popup.hide(); });
+		B.Tap<Button_Cancel>("Cancel", popup.gameObject, null, () => { popup.cancelValues(); popup.hide(); });
+		B.Tap<StandardButton>("ShowPresets", popup.gameObject, null, popup.showDPIPresets);
+		B.Tap<StandardButton>("ShowSteps", popup.gameObject, null, popup.showSetSteps);
 		holder.AddComponent<handlerFullscreenPopUps>();
 		return popup;
 	}
 
 	/// <summary>A slider button: toggle selects the active step, the slider edits the value, the thumb's release sends it.</summary>
 	static Button_Slider Slider(string name, GameObject parent, PopUp_Fullscreen_DPISwitcher popup) {
-		GameObject go = B.Obj(name, parent);
+		Button_Slider button = B.Tap<Button_Slider>(name, parent, null, null);
+		GameObject go = button.gameObject;
 		UISlider bar = B.Add<UISlider>("Slider", go);
 		B.Add<UILabel>("SliderLabel", bar.gameObject);
-		Button<Button_Slider_Thumb>(B.Obj("Thumb", bar.gameObject));
-		Button_Slider button = Button<Button_Slider>(go);
+		B.Tap<Button_Slider_Thumb>("Thumb", bar.gameObject, null, null);
 		button.activeMarker = new Transform[0];
 		button.parentPopUp = popup;
 		UIToggle toggle = go.AddComponent<UIToggle>();
@@ -84,7 +69,8 @@ static class SettingsViews {
 
 	/// <summary>A step check box with the children Button_StepSetter switches.</summary>
 	static Button_StepSetter StepSetter(string name, GameObject parent, PopUp_Fullscreen_DPISwitcher popup) {
-		GameObject go = B.Obj(name, parent);
+		Button_StepSetter button = B.Tap<Button_StepSetter>(name, parent, null, null);
+		GameObject go = button.gameObject;
 		GameObject box = B.Obj("Checkbox", go);
 		B.Add<UISprite>("activeFrame", box);
 		B.Add<UISprite>("Checkmark", B.Add<UISprite>("Background", box).gameObject);
@@ -92,7 +78,6 @@ static class SettingsViews {
 		B.Obj("iconActive", go);
 		B.Obj("activeBlue", go);
 		B.Add<UILabel>("SliderLabel", go);
-		Button_StepSetter button = Button<Button_StepSetter>(go);
 		button.activeMarker = new Transform[0];
 		button.activeTextColor = Color.white;
 		button.disabledColor = new Color(0.5f, 0.5f, 0.5f);
@@ -113,8 +98,8 @@ static class SettingsViews {
 		Container_Weldabex_Toggle_Buttons container = buttons.AddComponent<Container_Weldabex_Toggle_Buttons>();
 		container.popUpLabel = caption;
 		container.isStandard = true;
-		OnTap(Button<StandardButton>(B.Obj("Standard", top)), container.OnClickStandard);
-		OnTap(Button<StandardButton>(B.Obj("EasyShift", top)), container.OnClickEasyShift);
+		B.Tap<StandardButton>("Standard", top, null, container.OnClickStandard);
+		B.Tap<StandardButton>("EasyShift", top, null, container.OnClickEasyShift);
 		return top;
 	}
 
@@ -151,27 +136,18 @@ static class SettingsViews {
 		view.containerButtons_4by1_disabled = kinds[3];
 		view.label = caption;
 		view.drawnButton = template;
-		OnTap(Button<StandardButton>(B.Obj("Standard", side)), view.OnClickToggleStandard);
-		OnTap(Button<StandardButton>(B.Obj("EasyShift", side)), view.OnClickToggleEasyShift);
+		B.Tap<StandardButton>("Standard", side, null, view.OnClickToggleStandard);
+		B.Tap<StandardButton>("EasyShift", side, null, view.OnClickToggleEasyShift);
 		return side;
 	}
 
 	/// <summary>The Toggle_Button under a button's label; colours with alpha so the label stays visible.</summary>
 	static Button_Weldabex_Toggle Toggle(GameObject label) {
-		Button_Weldabex_Toggle toggle = Button<Button_Weldabex_Toggle>(B.Obj("Toggle_Button", label));
+		Button_Weldabex_Toggle toggle = B.Tap<Button_Weldabex_Toggle>("Toggle_Button", label, null, null);
 		toggle.activeMarker = new Transform[0];
 		toggle.activeColor = Color.white;
 		toggle.normalColor = Color.white;
 		toggle.disabledColor = new Color(0.5f, 0.5f, 0.5f);
 		return toggle;
-	}
-
-	static T Button<T>(GameObject go) where T : StandardButton {
-		go.AddComponent<BoxCollider>();
-		return go.AddComponent<T>();
-	}
-
-	static void OnTap(StandardButton button, EventDelegate.Callback action) {
-		EventDelegate.Add(button.DoOnPress, action);
 	}
 }

@@ -29,12 +29,7 @@ public class ColorPickerColorCodes {
 	/// An unknown id gives an empty string, which HexToColor rejects.
 	/// </summary>
 	public string getColorCodeOfColorPicker(string buttonID) {
-		int number;
-		if (buttonID == null || !buttonID.StartsWith(buttonIDPrefix)
-			|| !int.TryParse(buttonID.Substring(buttonIDPrefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number)) {
-			return string.Empty;
-		}
-
+		int number = getButtonNumber(buttonID);
 		if (number >= 1 && number <= 30) {
 			return presetColors[number - 1];
 		}
@@ -46,5 +41,17 @@ public class ColorPickerColorCodes {
 			return flowEffectColors[number / 100 - 1];
 		}
 		return string.Empty;
+	}
+
+	/// <summary>
+	/// The number of a color_picker_NN id, or -1 for any other string.
+	/// </summary>
+	public static int getButtonNumber(string buttonID) {
+		int number;
+		if (buttonID == null || !buttonID.StartsWith(buttonIDPrefix)
+			|| !int.TryParse(buttonID.Substring(buttonIDPrefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number)) {
+			return -1;
+		}
+		return number;
 	}
 }

@@ -1,13 +1,11 @@
 using UnityEngine;
-using System.Globalization;
+using System.Collections.Generic;
 
 /// <summary>
 /// Container of the colour picker's swatches (Button_Color_Picker, two levels below it). A tap marks
 /// the swatch and sends its colour code for the channel whose tab is shown, ambient or event.
 /// </summary>
 public class Container_Color_Picker : MonoBehaviour {
-
-	private const string buttonIDPrefix = "color_picker_";
 
 	public string ambientColorID = "color_picker_01";
 	public string eventColorID = "color_picker_01";
@@ -36,26 +34,19 @@ public class Container_Color_Picker : MonoBehaviour {
 	/// unknown id leaves every swatch unmarked. The refresh passes false, so nothing is sent back.
 	/// </summary>
 	public void setColorPickerActive(string buttonID, bool sendColorCommand) {
-		foreach (Transform group in transform) {
-			foreach (Transform swatch in group) {
-				Button_Color_Picker colorPicker = swatch.GetComponent<Button_Color_Picker>();
-				if (colorPicker == null) continue;
-
-				if (colorPicker.getButtonID() == buttonID) {
-					colorPicker.SetActive();
-				}
-				else {
-					colorPicker.SetInactive();
-				}
+		foreach (Button_Color_Picker colorPicker in swatches()) {
+			if (colorPicker.getButtonID() == buttonID) {
+				colorPicker.SetActive();
+			}
+			else {
+				colorPicker.SetInactive();
 			}
 		}
 
 		// Codes as the getter reads them: 01-30 are presets 0-29, 31-42 custom colours 30-41,
 		// 100/200/300 the flow effects 99/199/299.
-		int number;
-		if (buttonID == null || !buttonID.StartsWith(buttonIDPrefix)
-			|| !int.TryParse(buttonID.Substring(buttonIDPrefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number)
-			|| !((number >= 1 && number <= 42) || number == 100 || number == 200 || number == 300)) {
+		int number = ColorPickerColorCodes.getButtonNumber(buttonID);
+		if (!((number >= 1 && number <= 42) || number == 100 || number == 200 || number == 300)) {
 			return;
 		}
 
@@ -88,17 +79,26 @@ public class Container_Color_Picker : MonoBehaviour {
 	/// Colours the Color child of the swatch with this id.
 	/// </summary>
 	public void setColorOfColorPickerButton(string buttonID, Color color) {
+		foreach (Button_Color_Picker colorPicker in swatches()) {
+			if (colorPicker.getButtonID() != buttonID) continue;
+
+			Transform childColor = colorPicker.transform.FindChild("Color");
+			if (childColor != null) {
+				UISprite colorSprite = childColor.GetComponent<UISprite>();
+				if (colorSprite != null) {
+					colorSprite.color = color;
+				}
+			}
+		}
+	}
+
+	// The swatches, two levels below the container.
+	private IEnumerable<Button_Color_Picker> swatches() {
 		foreach (Transform group in transform) {
 			foreach (Transform swatch in group) {
 				Button_Color_Picker colorPicker = swatch.GetComponent<Button_Color_Picker>();
-				if (colorPicker == null || colorPicker.getButtonID() != buttonID) continue;
-
-				Transform childColor = swatch.FindChild("Color");
-				if (childColor != null) {
-					UISprite colorSprite = childColor.GetComponent<UISprite>();
-					if (colorSprite != null) {
-						colorSprite.color = color;
-					}
+				if (colorPicker != null) {
+					yield return colorPicker;
 				}
 			}
 		}
