@@ -15,7 +15,7 @@ static class SettingsScene {
 		Container_Profile_Toggle_Buttons pl = Profiles(landscape), pp = Profiles(portrait);
 		pl.buttonContainerToggleDifferentOrientation = pp;
 		pp.buttonContainerToggleDifferentOrientation = pl;
-		m.hostEntryTemplates = new button_connection_server[] { HostList(landscape), HostList(portrait) };
+		m.hostEntryTemplates = new button_connection_server[] { HostList(m, landscape), HostList(m, portrait) };
 		// Both layouts stay active, so each app switch has a copy per layout: the copies follow each other. Otherwise the
 		// other layout's lock switch writes AutoRotation every frame, and on the very first start the two auto-connect
 		// switches would each store their own value (G33).
@@ -39,13 +39,23 @@ static class SettingsScene {
 	}
 
 	/// <summary>The connection panel's host list (scroll view, grid) with the hidden entry ManagerWeldabexSettings copies per server.</summary>
-	static button_connection_server HostList(GameObject layout) {
+	static button_connection_server HostList(ManagerWeldabexSettings m, GameObject layout) {
 		GameObject grid = B.Add<UIGrid>("Grid", B.Add<UIScrollView>("Hosts", layout.transform.Find("Panels/Connection").gameObject).gameObject).gameObject;
 		button_connection_server entry = B.Tap<button_connection_server>("Host", grid, null, null);
 		entry.Name = B.Add<UILabel>("Name", entry.gameObject);
 		entry.IP = B.Add<UILabel>("IP", entry.gameObject);
 		entry.textColorActivated = Color.white;
 		entry.textColorDeactivated = new Color(0.5f, 0.5f, 0.5f, 1f);
+		// G19: another host chosen while paired asks with the switch-host pop-up instead of Manage hosts.
+		EventDelegate.Add(entry.DoOnPress, () => {
+			SwarmApp_NetworkManager n = SwarmApp_NetworkManager.instance;
+			ActiveServer connected = n.getCurrentServerConnectedTo();
+			if (connected == null || connected.serverID == n.getCurrentServerRequestedToConnect().serverID) return;
+			foreach (PopUpHandler_StandAlone h in new PopUpHandler_StandAlone[] { m.PopUpHandlerLandscape, m.PopUpHandlerPortrait }) {
+				h.hideAll();
+				h.show_PopUp_ConnectionMessages_SwitchHost();
+			}
+		});
 		entry.gameObject.SetActive(false);
 		return entry;
 	}
@@ -270,7 +280,8 @@ static class SettingsScene {
 		h.transformPopUpConfirmPairing = pairing;
 
 		PopUp_ConnectionError error = PopUp<PopUp_ConnectionError>("ConnectionError", r, "Cannot connect to selected host computer. Please read connection help for assistance.");
-		B.Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", h.pressed_Cancel);
+		// A Disconnected message shown after it takes the handler's layout, so Cancel hides its own pop-up too.
+		B.Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", () => { h.pressed_Cancel(); error.hide(); });
 		// "Please read connection help": pressed_Help acts only in Access Denied, so this one opens the guide itself.
 		B.Tap<Button_Link_Connection_Help>("Help", error.gameObject, "Help", () => { h.hideAll(); h.show_PopUp_ConnectionHelp(); });
 		h.transformPopUpConnectionError = error;
@@ -283,6 +294,15 @@ static class SettingsScene {
 		add.Name = B.Add<UILabel>("Name", add.gameObject);
 		add.Name.text = "Add host";
 		add.IP = B.Add<UILabel>("IP", add.gameObject);
+		// G19: removes the host chosen in the list from the list and the saved hosts; a connection to it ends.
+		B.Tap<button_delete_host>("DeleteHost", hosts.gameObject, "Delete host", () => {
+			ActiveServer chosen = SwarmApp_NetworkManager.instance.getCurrentServerRequestedToConnect();
+			h.hideAll();
+			if (chosen == null) return;
+			if (chosen.serverConnected) SwarmApp_NetworkManager.instance.stopTCPConnection();
+			NETWORK_GLOBALS.serverList.RemoveServer(chosen.serverID);
+			SW_XML_Maker.saveDataXML();
+		});
 		B.Tap<Button_Cancel>("Cancel", hosts.gameObject, "Cancel", h.pressed_Cancel);
 		h.transformPopUpManageHosts = hosts;
 
@@ -309,6 +329,8 @@ static class SettingsScene {
 		h.transformPopUpOOPS = oops;
 
 		EventDelegate.Add(h.DoOnPressYes, h.hideAll);
+		// Switch host: Yes pairs with the host chosen in the list, which ends the current pairing.
+		EventDelegate.Add(h.DoOnPressYes, () => SwarmApp_NetworkManager.instance.startTCPConnection(SwarmApp_NetworkManager.instance.getCurrentServerRequestedToConnect().serverID));
 		EventDelegate.Add(h.DoOnPressHelp, h.show_PopUp_ConnectionHelp);
 		return h;
 	}

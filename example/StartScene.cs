@@ -27,6 +27,17 @@ static class StartScene {
 		list.touchArea = B.Obj("TouchArea", list.gameObject).transform;
 		list.prefabServer = entry;
 
+		// The list's own entry for a PC that discovery does not find; input: `send /Canvas/AddHost sendInput 127.0.0.2`.
+		GameObject addHost = B.Obj("AddHost", canvas);
+		PopUpAddHostUUI addHostPopUp = addHost.AddComponent<PopUpAddHostUUI>();
+		addHost.AddComponent<PopUp_AddHostManually>().ipField = B.Add<UILabel>("IP", addHost);
+		B.Add<Text>("Text", addHost).text = "Enter the IP address of your PC.";
+		B.Add<Button>("Cancel", addHost).onClick.AddListener(addHostPopUp.hidePopUp);
+		addHost.SetActive(false);
+		Button manual = B.Add<Button>("server_manual", list.touchArea.gameObject);
+		B.Add<Text>("pc_name", manual.gameObject).text = "Add host";
+		manual.onClick.AddListener(addHostPopUp.showPopUp);
+
 		ManagerStartScreen manager = B.Add<ManagerStartScreen>("StartScreen");
 		manager.loadLevelDirectly = true;
 		manager.serverList = list;

@@ -212,7 +212,8 @@ public class PopUpHandler_StandAlone : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves currentLayout unchanged, so it still reads OOPS afterwards.
+    /// Shown or hidden with every product-data document; both leave currentLayout to the other pop-ups,
+    /// so their Cancel, Yes and Help keep working.
     /// </summary>
     public void hidePopUP_OOPS()
     {
@@ -222,7 +223,6 @@ public class PopUpHandler_StandAlone : MonoBehaviour
     public void showPopUP_OOPS()
     {
         transformPopUpOOPS.show();
-        currentLayout = availablePopUps.PopUp_OOPS;
     }
 
     public void show_PopUp_ManageHosts()

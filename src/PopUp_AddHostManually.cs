@@ -35,9 +35,17 @@ public class PopUp_AddHostManually : StandardPopUp
      
         if (isValid)
         {
-            // Closes the pop-ups in both orientations before the connection starts.
-            FindObjectOfType<ManagerWeldabexSettings>().PopUpHandlerLandscape.hideAll();
-            FindObjectOfType<ManagerWeldabexSettings>().PopUpHandlerPortrait.hideAll();
+            // Closes the pop-ups in both orientations before the connection starts; on the start
+            // screen, which has no ManagerWeldabexSettings, this pop-up.
+            if (FindObjectOfType<ManagerWeldabexSettings>() != null)
+            {
+                FindObjectOfType<ManagerWeldabexSettings>().PopUpHandlerLandscape.hideAll();
+                FindObjectOfType<ManagerWeldabexSettings>().PopUpHandlerPortrait.hideAll();
+            }
+            else
+            {
+                hide();
+            }
             if(ipAddress != null)
                 SwarmApp_NetworkManager.instance.startTCPConnection(ipAddress);
 

@@ -19,17 +19,27 @@ public class SW_ServerList {
 		get { lock(servers){ return servers.Count; } }
 	}
 
-	// a server is listed once: one with the same id and address is not added again (two answers
-	// may arrive at once), and one registered by address without an id takes the new id and name
+	// a server is listed once: one with the same id is not added again (two answers may arrive at
+	// once, a saved server may answer from a new address), and one registered by address without an
+	// id takes the new id; the listed one takes the answer's address, name and state
 	public void AddServer(SW_Server server){
 		lock(servers){
-			SW_Server listed = findServer(s => s.IP.Equals(server.IP) && (s.idServer == server.idServer || s.idServer.Length == 0));
+			SW_Server listed = findServer(s => (s.idServer.Length > 0 && s.idServer == server.idServer) || (s.idServer.Length == 0 && s.IP.Equals(server.IP)));
 			if(listed == null){
 				servers.Add(server);
-			}else if(listed.idServer.Length == 0){
+			}else{
+				listed.IP = server.IP;
 				listed.idServer = server.idServer;
 				listed.Name = server.Name;
+				listed.active = server.active;
+				listed.lastPacket_UDP = server.lastPacket_UDP;
 			}
+		}
+	}
+
+	public void RemoveServer(string id){
+		lock(servers){
+			servers.RemoveAll(s => s.idServer == id);
 		}
 	}
 

@@ -70,39 +70,56 @@ public class ConnectionTests {
 	}
 
 	[Fact]
-	public void AddHostByAddress_AnUnlistedServerConnects_NoServerThereIsAnError_NotAnAddressIsRefused() {
+	public void AddHostByAddress_OnTheStartScreenAndInSettings_AnUnlistedServerConnects_NoServerThereIsAnError_NotAnAddressIsRefused() {
 		using (App app = new App()) {
-			MouseServer one = app.Server("PC One", 2);
-			app.OpenSettings(one);
-			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop"));
-			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
-			app.Do("tap /PopUpsLandscape/ManageHosts/AddHost");
-			app.Do("send /PopUpsLandscape/AddHost sendInput abc");
-			Assert.Contains("/PopUpsLandscape/AddHost/IP: Not a valid IP-Address.", app.Do("show"));
-
-			// no server there: the error, and the connection to PC One is given up for it
-			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.9");
-			Assert.True(app.Shows("popup /PopUpsLandscape/ConnectionError"));
-			Assert.True(app.Shows("/Landscape/Profile/Label: Not connected to a Swarm Server."));
+			// the start screen's list has its own entry for it (G5: no settings manager there)
+			Assert.True(app.Shows("/Canvas/ServerList/TouchArea/server_manual/pc_name: Add host"));
+			app.Do("tap /Canvas/ServerList/TouchArea/server_manual");
+			app.Do("send /Canvas/AddHost sendInput abc");
+			Assert.Contains("/Canvas/AddHost/IP: Not a valid IP-Address.", app.Do("show"));
+			app.Do("send /Canvas/AddHost sendInput 127.0.0.9");
+			Assert.True(app.Shows("/Canvas/ConnectionError/Text: Cannot connect to the server."));
 			// listed without an id until it times out; the host lists skip it
 			Assert.True(app.RunUntil(() => SwarmApp_NetworkManager.instance.getAvailableServer().Exists(s => s.serverID.Length == 0)));
 
-			// not discovered yet: G4
+			// not discovered yet: G4; the server added by address takes the id of its answer
 			MouseServer two = app.Server("PC Two", 3);
+			app.Do("tap /Canvas/ServerList/TouchArea/server_manual");
+			app.Do("send /Canvas/AddHost sendInput 127.0.0.3");
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "SwarmApp"));
+			Assert.True(app.RunUntil(() => NETWORK_GLOBALS.serverList.findServerConnected()?.idServer == two.id));
+			app.Do("tap /GUICanvas/WeldabexSettingsButton");
+			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop"));
+
+			// no server there: the error, and the connection to PC Two is given up for it
 			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
 			app.Do("tap /PopUpsLandscape/ManageHosts/AddHost");
-			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.3");
+			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.9");
+			Assert.True(app.Shows("popup /PopUpsLandscape/Disconnected"));
+			Assert.True(app.Shows("/Landscape/Profile/Label: Not connected to a Swarm Server."));
+			Assert.Contains("popup /PopUpsLandscape/ConnectionError", app.Do("show"));
+			// Cancel closes the error although the Disconnected message came after it
+			app.Do("tap /PopUpsLandscape/ConnectionError/Cancel");
+			Assert.DoesNotContain("popup /PopUpsLandscape/ConnectionError", app.Do("show"));
+
+			MouseServer one = app.Server("PC One", 2);
+			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
+			app.Do("tap /PopUpsLandscape/ManageHosts/AddHost");
+			app.Do("send /PopUpsLandscape/AddHost sendInput 127.0.0.2");
 			Assert.True(app.Shows("popup /PopUpsLandscape/Connected"));
 			Assert.True(app.Shows("/Landscape/Profile/Label: Profile 1: Desktop", 3));
-			// the server added by address takes the id of its answer
-			Assert.True(app.RunUntil(() => NETWORK_GLOBALS.serverList.findServerConnected()?.idServer == two.id));
+			Assert.True(app.RunUntil(() => NETWORK_GLOBALS.serverList.findServerConnected()?.idServer == one.id));
 		}
 	}
 
 	[Fact]
-	public void HostsInSettings_OneEntryPerServer_ConnectedHighlighted_TapThenConnectConnectsToIt() {
+	public void HostsInSettings_OneEntryPerServer_ConnectedHighlighted_SwitchAsksFirst_DeleteForgets_ConnectConnects() {
+		string data;
+		MouseServer one, two;
 		using (App app = new App()) {
-			MouseServer one = app.Server("PC One", 2), two = app.Server("PC Two", 3);
+			data = app.dataPath;
+			one = app.Server("PC One", 2);
+			two = app.Server("PC Two", 3);
 			app.OpenSettings(one);
 			app.Do("tap /Landscape/Menu/Connection");
 			string hosts = "/Landscape/Panels/Connection/Hosts/Grid/";
@@ -114,15 +131,31 @@ public class ConnectionTests {
 			Assert.Contains(hosts + two.id + "/IP: 127.0.0.3", screen);
 			Assert.DoesNotContain("active " + hosts + two.id, screen);
 
-			one.Stop();
-			Assert.True(app.RunUntil(() => !SwarmApp_NetworkManager.instance.isConnected()));
+			// G19: another host while paired asks first; Cancel keeps the pairing, Yes switches
 			app.Do("tap " + hosts + two.id);
-			Assert.Contains("popup /PopUpsLandscape/ManageHosts", app.Do("show"));
-			Assert.True(app.Shows("active /PopUpsLandscape/ManageHosts/Connect"));
-			app.Do("tap /PopUpsLandscape/ManageHosts/Connect");
+			Assert.Contains("popup /PopUpsLandscape/SwitchHost", app.Do("show"));
+			app.Do("tap /PopUpsLandscape/SwitchHost/Cancel");
+			Assert.DoesNotContain("popup /PopUpsLandscape/SwitchHost", app.Do("show"));
+			Assert.Equal(one.id, SwarmApp_NetworkManager.instance.getCurrentServerConnectedTo().serverID);
+			app.Do("tap " + hosts + two.id);
+			app.Do("tap /PopUpsLandscape/SwitchHost/Yes");
 			Assert.True(app.Shows("popup /PopUpsLandscape/Connected"));
 			Assert.True(app.Shows("active " + hosts + two.id + "\n"));
-			Assert.True(app.RunUntil(() => !app.Do("show").Contains(one.id), 20));
+
+			// the connected host opens Manage hosts: Delete ends the pairing and forgets the host
+			app.Do("tap " + hosts + two.id);
+			app.Do("tap /PopUpsLandscape/ManageHosts/DeleteHost");
+			Assert.True(app.Shows("popup /PopUpsLandscape/Disconnected"));
+			app.Do("tap " + hosts + one.id);
+			Assert.True(app.Shows("active /PopUpsLandscape/ManageHosts/Connect"));
+			app.Do("tap /PopUpsLandscape/ManageHosts/Connect");
+			Assert.True(app.Shows("active " + hosts + one.id + "\n"));
+		}
+		// after a restart only the saved PC One is known, so auto-connect cannot choose PC Two
+		using (App app = new App(data)) {
+			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "Start"));
+			Assert.NotNull(NETWORK_GLOBALS.serverList.findServerById(one.id));
+			Assert.Null(NETWORK_GLOBALS.serverList.findServerById(two.id));
 		}
 	}
 
@@ -137,8 +170,9 @@ public class ConnectionTests {
 			Assert.True(app.Shows("toggle /Landscape/Panels/App/AutoConnect: on"));
 			Assert.True(NETWORK_GLOBALS.serverList.autoConnect);
 		}
+		// the saved server answers from a new address: one entry for it, connected there (and back at .2 below)
 		using (App app = new App(data)) {
-			app.Server("PC One", 2);
+			app.Server("PC One", 3);
 			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "SwarmApp"));
 			app.Do("tap /GUICanvas/WeldabexSettingsButton");
 			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "Weldabex Settings"));

@@ -18,9 +18,13 @@ public class MouseSettingsTests {
 			MouseServer server = app.Server("PC One", 2, unplugged: true);
 			Assert.Equal(0, PlayerPrefs.GetInt("FIRST_START_EVER"));
 			app.OpenSettings(server);
+			// G23: Manage hosts, opened before the OOPS pop-up, still closes on Cancel after it
+			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
 			Assert.True(app.Shows("popup /PopUpsLandscape/OOPS"));
 			server.plug(true);
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains("OOPS")));
+			app.Do("tap /PopUpsLandscape/ManageHosts/Cancel");
+			Assert.DoesNotContain("popup /PopUpsLandscape/ManageHosts", app.Do("show"));
 
 			string screen = app.Do("show");
 			Assert.Contains(L + "/Profile/Label: Profile 1: Desktop", screen);
