@@ -16,36 +16,8 @@ static class SwarmAppScene {
 		B.Add<Camera>("RenderCamPortrait");
 
 		GameObject[] landscape = Pages("ScreensLandscape", settings.designSize.designWidthLandscape, "Home", "System", "Menu");
-		Pages("ScreensPortrait", settings.designSize.designWidthPortrait, "Home", "System", "Menu");
-
-		// Page "Home": clock, greeting and the phone's own data.
-		GameObject home = landscape[0];
-		B.Add<Text>("Greetings", home).gameObject.AddComponent<greetings>();
-		B.Add<Text>("Time", home).gameObject.AddComponent<time>();
-		B.Add<Text>("AmPm", home).gameObject.AddComponent<ampm>();
-		B.Add<Text>("Date", home).gameObject.AddComponent<date>();
-		B.Add<Text>("Uptime", home).gameObject.AddComponent<uptime>();
-		B.Add<Text>("PcName", home).gameObject.AddComponent<pcname>();
-		B.Add<Text>("Connection", home).gameObject.AddComponent<connection>();
-		B.Add<Text>("IpAddress", home).gameObject.AddComponent<ip_address>();
-
-		// Page "System": CPU, GPU and RAM tiles.
-		GameObject system = landscape[1];
-		Button_CPU cpu = B.Add<Button_CPU>("CPU", system);
-		cpu.text = B.Add<Text>("Percent", cpu.gameObject).transform;
-		cpu.panel = Bars(cpu.gameObject);
-		Button_GPU gpu = B.Add<Button_GPU>("GPU", system);
-		gpu.text = B.Add<Text>("Temperature", gpu.gameObject).transform;
-		gpu.panel = Bars(gpu.gameObject);
-		Button_RAM ram = B.Add<Button_RAM>("RAM", system);
-		ram.text = B.Add<Text>("Percent", ram.gameObject).transform;
-		ram.free_ram = B.Add<Text>("FreeRam", ram.gameObject).transform;
-
-		// Page "Menu": two menus, each opened by its button.
-		SettingsMenuManager menus = B.Add<SettingsMenuManager>("Menus", landscape[2]);
-		SettingsMenu general = Menu(menus, "General");
-		Menu(menus, "About");
-		menus.currentMenu = general;
+		Widgets(landscape);
+		Widgets(Pages("ScreensPortrait", settings.designSize.designWidthPortrait, "Home", "System", "Menu"));
 
 		// The fixed overlay: tabs, the way to the mouse settings and the loading visuals.
 		GameObject gui = B.Obj("GUICanvas");
@@ -88,6 +60,38 @@ static class SwarmAppScene {
 		connecting.gameObject.AddComponent<connectingText>();
 
 		B.Add<Setting_Screen_Sleep>("ScreenSleep");
+	}
+
+	/// <summary>The dashboard widgets on one orientation's pages Home, System and Menu.</summary>
+	static void Widgets(GameObject[] pages) {
+		// Page "Home": clock, greeting and the phone's own data.
+		GameObject home = pages[0];
+		B.Add<Text>("Greetings", home).gameObject.AddComponent<greetings>();
+		B.Add<Text>("Time", home).gameObject.AddComponent<time>();
+		B.Add<Text>("AmPm", home).gameObject.AddComponent<ampm>();
+		B.Add<Text>("Date", home).gameObject.AddComponent<date>();
+		B.Add<Text>("Uptime", home).gameObject.AddComponent<uptime>();
+		B.Add<Text>("PcName", home).gameObject.AddComponent<pcname>();
+		B.Add<Text>("Connection", home).gameObject.AddComponent<connection>();
+		B.Add<Text>("IpAddress", home).gameObject.AddComponent<ip_address>();
+
+		// Page "System": CPU, GPU and RAM tiles.
+		GameObject system = pages[1];
+		Button_CPU cpu = B.Add<Button_CPU>("CPU", system);
+		cpu.text = B.Add<Text>("Percent", cpu.gameObject).transform;
+		cpu.panel = Bars(cpu.gameObject);
+		Button_GPU gpu = B.Add<Button_GPU>("GPU", system);
+		gpu.text = B.Add<Text>("Temperature", gpu.gameObject).transform;
+		gpu.panel = Bars(gpu.gameObject);
+		Button_RAM ram = B.Add<Button_RAM>("RAM", system);
+		ram.text = B.Add<Text>("Percent", ram.gameObject).transform;
+		ram.free_ram = B.Add<Text>("FreeRam", ram.gameObject).transform;
+
+		// Page "Menu": two menus, each opened by its button.
+		SettingsMenuManager menus = B.Add<SettingsMenuManager>("Menus", pages[2]);
+		SettingsMenu general = Menu(menus, "General");
+		Menu(menus, "About");
+		menus.currentMenu = general;
 	}
 
 	/// <summary>A row of pages, page i at x = i * width, each with a child "ScreenCanvas" holding a Canvas.</summary>

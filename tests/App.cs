@@ -25,9 +25,9 @@ public class App : IDisposable {
 	}
 
 	/// <summary>A stand-in server on 127.0.0.N, running in this process.</summary>
-	public MouseServer Server(string name, int n, string pairing = "accept", bool unplugged = false) {
+	public MouseServer Server(string name, int n, string pairing = "accept", bool unplugged = false, string data = "mouse.xml") {
 		MouseServer server = new MouseServer(name, IPAddress.Parse("127.0.0." + n), pairing, unplugged,
-			Path.Combine(AppContext.BaseDirectory, "mouse.xml"));
+			Path.Combine(AppContext.BaseDirectory, data));
 		server.Start();
 		Array.Resize(ref servers, servers.Length + 1);
 		servers[servers.Length - 1] = server;

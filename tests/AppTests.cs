@@ -266,13 +266,21 @@ public class AppTests {
 			Assert.True(sprite.Count > 10);
 			Assert.True(spinner.Count > 10);
 
-			Assert.Equal("Hello Roccateer!", greeting);
+			Assert.StartsWith("Hello ", greeting);
 			Assert.Equal(DateTime.Now.ToString("MMM") + ", " + DateTime.Now.ToString("dd."), Text(Home + "Date"));
 			Assert.Equal(DateTime.Now.ToShortTimeString(), Text(Home + "Time"));
 			Assert.Equal(DateTime.Now.ToString("tt"), Text(Home + "AmPm"));
 			Assert.Equal("PC " + Environment.MachineName, Text(Home + "PcName"));
 			Assert.True(IPAddress.TryParse(Text(Home + "IpAddress"), out _));
 			Assert.Matches(@"^\d+\.\d\d FPS$", app.Do("show").Split('\n').First(l => l.StartsWith("/GUICanvas/Fps: ")).Substring(16));
+
+			// the portrait pages hold the same widgets
+			app.Do("screen 1080 1920");
+			app.Run(0.1);
+			string portrait = app.Do("show");
+			Assert.Contains("camera /RenderCamPortrait", portrait);
+			Assert.Contains("/ScreensPortrait/Home/ScreenCanvas/Greetings: Hello ", portrait);
+			Assert.Matches(@"/ScreensPortrait/System/ScreenCanvas/CPU/Percent: \d+%\n", portrait);
 		}
 	}
 

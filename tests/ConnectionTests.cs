@@ -13,8 +13,8 @@ public class ConnectionTests {
 			Assert.Contains(entry + one.id + "/ip_address: 127.0.0.2", screen);
 			Assert.Contains(entry + two.id + "/pc_name: PC Two", screen);
 
-			two.name = "PC Renamed";
-			Assert.True(app.Shows(entry + two.id + "/pc_name: PC Renamed"));
+			two.name = "Büro C:\\Games";
+			Assert.True(app.Shows(entry + two.id + "/pc_name: Büro C:\\Games"));
 			one.Stop();
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains(one.id), 20));
 		}

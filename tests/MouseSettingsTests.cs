@@ -15,7 +15,9 @@ public class MouseSettingsTests {
 	[Fact]
 	public void ShowSettings_FromTheDocument_OopsWhileUnplugged_FirstStartStored() {
 		using (App app = new App()) {
-			MouseServer server = app.Server("PC One", 2, unplugged: true);
+			string data = Path.Combine(app.dataPath, "mouse.xml");
+			File.WriteAllText(data, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "mouse.xml")).Replace("Desktop", "Büro C:\\Games").Replace("Push to Talk", "Drücken zum Sprechen"));
+			MouseServer server = app.Server("PC One", 2, unplugged: true, data: data);
 			Assert.Equal(0, PlayerPrefs.GetInt("FIRST_START_EVER"));
 			app.OpenSettings(server);
 			Assert.True(app.Shows("popup /PopUpsLandscape/OOPS"));
@@ -23,7 +25,7 @@ public class MouseSettingsTests {
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains("OOPS")));
 
 			string screen = app.Do("show");
-			Assert.Contains(L + "/Profile/Label: Profile 1: Desktop", screen);
+			Assert.Contains(L + "/Profile/Label: Profile 1: Büro C:\\Games", screen);
 			Assert.Contains(L + "/Profile/Marker1: Default", screen);
 			Assert.Contains(L + "/LEDOnOff/ButtonLabel: LED On", screen);
 			Assert.Contains(L + "/LEDEffect/ButtonLabel: Breathing", screen);
@@ -36,7 +38,7 @@ public class MouseSettingsTests {
 			Assert.Contains(L + "/DPISwitcher/MainLabel: 1600", screen);
 			Assert.Contains(Top + "Button1: Left Click", screen);
 			Assert.Contains(Top + "Button8: Easy Shift", screen);
-			Assert.Contains(L + "/SideView/Buttons/Drawn/Button(Clone): Push to Talk", screen);
+			Assert.Contains(L + "/SideView/Buttons/Drawn/Button(Clone): Drücken zum Sprechen", screen);
 			Assert.Contains("\"FIRST_START_EVER\":1", File.ReadAllText(Path.Combine(app.dataPath, "PlayerPrefs.json")));
 		}
 	}

@@ -35,6 +35,10 @@ public class MouseServer {
 		id = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(name))).ToLowerInvariant();
 		doc.Load(dataFile);
 		mouse = doc.SelectSingleNode("evvezo/products/weldabex");
+		// the names the app decodes (profile and side-button names) are kept as the app reads them
+		foreach (XmlNode node in mouse.SelectNodes("settings/current_profile_name | profiles/profile | sideButtons/*")) {
+			node.InnerText = wire(node.InnerText);
+		}
 		if (unplugged) {
 			set("general/weldabex_connected", 0);
 		}
@@ -77,6 +81,14 @@ public class MouseServer {
 		lock (gate) {
 			return doc.DocumentElement.OuterXml;
 		}
+	}
+
+	/// <summary>
+	/// A name in the form the app decodes: backslashes doubled for Regex.Unescape, then its UTF-8
+	/// bytes, one a character.
+	/// </summary>
+	static string wire(string text) {
+		return Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(text.Replace("\\", "\\\\")));
 	}
 
 	static UdpClient udp(IPAddress address, bool shared) {
@@ -123,7 +135,7 @@ public class MouseServer {
 		packet.packetId_softwareLicensee = NETWORK_GLOBALS.LICENSEE_IDENTIFIER_EVVEZO;
 		packet.versionNumber = NETWORK_GLOBALS.PG2_SOFTWARE_VERSION_NUMBER;
 		id.CopyTo(0, packet.deviceID, 0, id.Length);
-		string answerName = name;	// the console may rename it meanwhile
+		string answerName = wire(name);	// the console may rename it meanwhile
 		answerName.CopyTo(0, packet.deviceManufacturer, 0, Math.Min(answerName.Length, NETWORK_GLOBALS.PROP_VALUE_MAX));
 		byte[] buffer = new byte[NETWORK_GLOBALS.UDP_PACKET_SIZE];
 		int len = packet.ToBuffer(buffer, 0);
