@@ -276,11 +276,10 @@ public class AppTests {
 
 			// the portrait pages hold the same widgets
 			app.Do("screen 1080 1920");
-			app.Run(0.1);
+			Assert.True(app.RunUntil(() => Regex.IsMatch(app.Do("show"), @"/ScreensPortrait/System/ScreenCanvas/CPU/Percent: \d+%\n")));
 			string portrait = app.Do("show");
 			Assert.Contains("camera /RenderCamPortrait", portrait);
 			Assert.Contains("/ScreensPortrait/Home/ScreenCanvas/Greetings: Hello ", portrait);
-			Assert.Matches(@"/ScreensPortrait/System/ScreenCanvas/CPU/Percent: \d+%\n", portrait);
 		}
 	}
 
