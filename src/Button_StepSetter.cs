@@ -214,7 +214,7 @@ public class Button_StepSetter : StandardButton
 			parentPopUp.refreshGrid();
 		}
 		// UIToggle is set last, after the visuals; setting it may invoke OnButtonToggled, where
-		// isChecked matches and the call repeats the same state.
+		// isChecked matches and the call returns.
 		GetComponent <UIToggle>().value = true;
 		
 	}
@@ -340,8 +340,8 @@ public class Button_StepSetter : StandardButton
 	public void OnButtonToggled (bool value)
 	{
 		// Disabled (active profile) steps ignore toggle events, so the profile step cannot be
-		// unchecked.
-		if (isDisabled)
+		// unchecked. A toggle that only follows isChecked (set in code: a refresh) sends nothing.
+		if (isDisabled || value == isChecked)
 			return;
 		
 		if (value)
