@@ -42,6 +42,7 @@ public class EffectScrollViewSwipe : MonoBehaviour
 
     private void effectBlendExternal()
     {
+        this.StartCoroutine(this.blendExternal());
     }
 
     private void effectSwipe()

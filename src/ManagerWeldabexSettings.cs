@@ -32,6 +32,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 	private indicator_profile_marker[] allIndicator;
 
 	private bool criticalMessage = false;
+	private bool checkProfile = false;
 	private void Start() {
 		myTimer = ScriptableObject.CreateInstance("Timer") as Timer;
 		myTimer.init(0.4f, this.gameObject, "timerFunction");
@@ -45,15 +46,8 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 		// status is not 1.
 		if(SwarmApp_NetworkManager.instance!=null){
 			if(SwarmApp_NetworkManager.instance.getConnectionStatus()==1){
-				if(weldabexSettingsSetter!=null && weldabexSettingsGetter!=null){
-				// When connected, a reported profile of 0 is replaced by 1, so a real profile is
-				// always selected. Any other value is written back unchanged.
-				if(weldabexSettingsGetter.getCurrentProfile()==0){
-					weldabexSettingsSetter.setCurrentProfile(1);
-				}else{
-					weldabexSettingsSetter.setCurrentProfile(weldabexSettingsGetter.getCurrentProfile());
-					}
-				}
+				// Nothing has been read yet: the first document tells the profile (timerFunction).
+				checkProfile = true;
 			}else{
 				resetEverything();
 			}
@@ -151,6 +145,16 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 						}
 					}
 
+					if(checkProfile && weldabexSettingsSetter!=null && weldabexSettingsGetter!=null){
+						checkProfile = false;
+						// When connected, a reported profile of 0 is replaced by 1, so a real profile is
+						// always selected. Any other value is written back unchanged.
+						if(weldabexSettingsGetter.getCurrentProfile()==0){
+							weldabexSettingsSetter.setCurrentProfile(1);
+						}else{
+							weldabexSettingsSetter.setCurrentProfile(weldabexSettingsGetter.getCurrentProfile());
+						}
+					}
 
 					refreshEverything(true);
 					
@@ -207,6 +211,13 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 		
 		Container_Profile_Toggle_Buttons[] profileToggleButtons = null;
 		profileToggleButtons = FindObjectsOfType<Container_Profile_Toggle_Buttons>();
+
+		// The current profile's tab keeps its name for its page caption ("Profile N: name").
+		foreach(EffectScrollViewSwipe swipe in FindObjectsOfType<EffectScrollViewSwipe>()){
+			if(swipe.tabMarker + 1 == weldabexSettingsGetter.getCurrentProfile()){
+				swipe.profileName = getFormattedText(weldabexSettingsGetter.getCurrentProfileName());
+			}
+		}
 
 		if(profileToggleButtons!=null){
 			foreach (Container_Profile_Toggle_Buttons toggleButtons in profileToggleButtons) {

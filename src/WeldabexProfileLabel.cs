@@ -11,7 +11,8 @@ public class WeldabexProfileLabel : MonoBehaviour
     private WeldabexSettings_Setter weldabexSettingsSetter;
 
     // Use this for initialization
-    public void Start()
+    // (in Awake, so the placeholder comes before what a Start writes, e.g. the reset of ManagerWeldabexSettings)
+    public void Awake()
     {
         weldabexSettings = FindObjectOfType(typeof(ManagerWeldabexSettings)) as ManagerWeldabexSettings;
 

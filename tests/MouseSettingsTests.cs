@@ -16,9 +16,12 @@ public class MouseSettingsTests {
 	public void ShowSettings_FromTheDocument_OopsWhileUnplugged_FirstStartStored() {
 		using (App app = new App()) {
 			MouseServer server = app.Server("PC One", 2, unplugged: true);
+			server.apply("SettingsGeneral_setActiveProfile|0");	// the document reports no profile
 			Assert.Equal(0, PlayerPrefs.GetInt("FIRST_START_EVER"));
 			app.OpenSettings(server);
 			Assert.True(app.Shows("popup /PopUpsLandscape/OOPS"));
+			// Profile 0 reported selects profile 1.
+			Assert.True(app.RunUntil(() => Doc(server, "settings/current_profile") == 1));
 			server.plug(true);
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains("OOPS")));
 
@@ -42,25 +45,49 @@ public class MouseSettingsTests {
 	}
 
 	[Fact]
-	public void SwitchProfile_AsManyTabsAsProfiles_TapSendsBehindTheOverlay_LabelFollows() {
-		MouseServer server = EditedServer("PC Three", 4, xml => xml.Replace("<profile_count>5<", "<profile_count>3<"));
+	public void OpenedAfterTheServerQuit_TheSettingsShowTheirDefaults() {
+		using (App app = new App()) {
+			MouseServer server = app.Server("PC One", 2);
+			string entry = "/Canvas/ServerList/TouchArea/" + server.id;
+			Assert.True(app.RunUntil(() => GameObject.Find(entry) != null));
+			app.Do("tap " + entry);
+			Assert.True(app.RunUntil(() => GameObject.Find("/GUICanvas/WeldabexSettingsButton") != null));
+			server.Stop();
+			Assert.True(app.RunUntil(() => SwarmApp_NetworkManager.instance.getConnectionStatus() != 1));
+			app.Do("tap /GUICanvas/WeldabexSettingsButton");
+			Assert.True(app.Shows(L + "/Profile/Label: Not connected to a Swarm Server."));
+		}
+	}
+
+	[Fact]
+	public void SwitchProfile_TheSceneKeepsIt_AsManyTabsAsProfiles_TapSendsBehindTheOverlay_BothLayoutsFollow() {
+		MouseServer server = EditedServer("PC Three", 4, xml => xml.Replace("<profile_count>5<", "<profile_count>3<")
+			.Replace("<current_profile>1<", "<current_profile>3<").Replace(">Desktop</current_profile_name>", ">MMO</current_profile_name>"));
 		try {
 			using (App app = new App()) {
 				app.OpenSettings(server);
-				Assert.True(app.Shows(L + "/Profile/Label: Profile 1: Desktop"));
+				Assert.True(app.Shows(L + "/Profile/Label: Profile 3: MMO"));
 				string tab = L + "/Profiles/Profile";
 				Assert.True(app.RunUntil(() => GameObject.Find(tab + "4/Toggle_Button") == null && GameObject.Find(L + "/Loading/Background") == null));
 				string screen = app.Do("show");
+				Assert.Contains(L + "/Profile/Label: Profile 3: MMO", screen);
+				Assert.Equal(3, Doc(server, "settings/current_profile"));
 				Assert.Contains(tab + "3/Caption: Profile 3", screen);
 				Assert.DoesNotContain(tab + "4/", screen);
 				Assert.DoesNotContain(tab + "5/", screen);
+				// Both layouts' profile pages show the mouse's profile (G12).
+				Assert.True(app.RunUntil(() => Page(L) == -2 * 1920f && Page("/Portrait") == -2 * 1080f));
 
-				app.Do("tap " + tab + "3/Toggle_Button");
+				app.Do("tap " + tab + "2/Toggle_Button");
 				Assert.NotNull(GameObject.Find(L + "/Loading/Background"));
-				Assert.True(app.RunUntil(() => Doc(server, "settings/current_profile") == 3));
-				Assert.True(app.Shows(L + "/Profile/Label: Profile 3: MMO"));
-				Assert.True(Find<Button_Toggle>("/Portrait/Profiles/Profile3/Toggle_Button").isActivated);
+				Assert.True(app.RunUntil(() => Doc(server, "settings/current_profile") == 2));
+				Assert.True(app.Shows(L + "/Profile/Label: Profile 2: Gaming"));
+				Assert.True(Find<Button_Toggle>("/Portrait/Profiles/Profile2/Toggle_Button").isActivated);
+				Assert.True(app.RunUntil(() => Page("/Portrait") == -1080f && Find<UILabel>("/Portrait/Profile/Label").text == "Profile 2: Gaming"));
 				Assert.True(app.RunUntil(() => GameObject.Find(L + "/Loading/Background") == null, 3));
+				// Before the mouse answers, the other layout shows the tab's name as last reported.
+				app.Do("tap " + tab + "3/Toggle_Button");
+				Assert.Equal("Profile 3: MMO", Find<UILabel>("/Portrait/Profile/Label").text);
 			}
 		} finally {
 			server.Stop();
@@ -254,6 +281,11 @@ public class MouseSettingsTests {
 		string slider = Dpi + "Container - DPI Slider/Step0" + step;
 		app.Do("send \"" + slider + "\" onSliderValueChanged " + value);
 		app.Do("tap \"" + slider + "/Slider/Thumb\"");
+	}
+
+	/// <summary>Where a layout's profile pages stand.</summary>
+	static float Page(string layout) {
+		return GameObject.Find(layout + "/Pages").transform.localPosition.x;
 	}
 
 	static void Tap(GameObject go) {
