@@ -232,7 +232,9 @@ public class AppTests {
 				if (before.SequenceEqual(after)) return;
 				Assert.Equal(before.Skip(1), after.Take(after.Length - 1));
 				Assert.Equal(after[after.Length - 1] + (tile == "CPU" ? "%" : "°C"), Text(SystemPage + tile + (tile == "CPU" ? "/Percent" : "/Temperature")));
+				// the sampling frame's time and the frame's before it
 				times.Add(Time.time);
+				times.Add(Time.time - Time.deltaTime);
 			};
 			app.RunUntil(() => {
 				float[] c = Bars("CPU"), g = Bars("GPU");
@@ -246,12 +248,13 @@ public class AppTests {
 				image.Add(GameObject.Find("/GUICanvas/BreathingImage").GetComponent<UnityEngine.UI.Image>().color.a);
 				sprite.Add(GameObject.Find("/GUICanvas/BreathingSprite").GetComponent<UISprite>().alpha);
 				spinner.Add(GameObject.Find("/GUICanvas/Spinner").transform.rotation.z);
-				return gpuTimes.Count >= 2 && connecting.Count >= 4;
+				return gpuTimes.Count >= 4 && connecting.Count >= 4;
 			}, 8);
 
-			Assert.True(cpuTimes.Count >= 2 && gpuTimes.Count >= 2);
-			Assert.InRange(cpuTimes[1] - cpuTimes[0], 1.45f, 1.8f);
-			Assert.InRange(gpuTimes[1] - gpuTimes[0], 1.95f, 2.3f);
+			// A panel samples on the first frame more than its interval after its last sample, however long a frame takes.
+			Assert.True(cpuTimes.Count >= 4 && gpuTimes.Count >= 4);
+			Assert.True(cpuTimes[2] - cpuTimes[0] > 1.5f && cpuTimes[3] - cpuTimes[0] <= 1.501f);
+			Assert.True(gpuTimes[2] - gpuTimes[0] > 2f && gpuTimes[3] - gpuTimes[0] <= 2.001f);
 			Match ram = Regex.Match(Text(SystemPage + "RAM/Percent") + " " + Text(SystemPage + "RAM/FreeRam"), @"^(\d+)% (\d+)% free ram$");
 			Assert.True(ram.Success);
 			Assert.InRange(int.Parse(ram.Groups[1].Value), 20, 24);
@@ -276,9 +279,8 @@ public class AppTests {
 
 			// the portrait pages hold the same widgets
 			app.Do("screen 1080 1920");
-			Assert.True(app.RunUntil(() => Regex.IsMatch(app.Do("show"), @"/ScreensPortrait/System/ScreenCanvas/CPU/Percent: \d+%\n")));
-			string portrait = app.Do("show");
-			Assert.Contains("camera /RenderCamPortrait", portrait);
+			string portrait = "";
+			Assert.True(app.RunUntil(() => (portrait = app.Do("show")).Contains("camera /RenderCamPortrait") && Regex.IsMatch(portrait, @"/ScreensPortrait/System/ScreenCanvas/CPU/Percent: \d+%\n")));
 			Assert.Contains("/ScreensPortrait/Home/ScreenCanvas/Greetings: Hello ", portrait);
 		}
 	}
