@@ -59,12 +59,17 @@ public class App : IDisposable {
 	/// <summary>Runs frames until `show` prints the text.</summary>
 	public bool Shows(string text, double seconds = 15) { return RunUntil(() => Do("show").Contains(text), seconds); }
 
-	/// <summary>From the start screen: taps the server's entry, pairs, and opens the settings scene from "SwarmApp".</summary>
-	public void OpenSettings(MouseServer server) {
+	/// <summary>From the start screen: taps the server's entry and pairs, up to "SwarmApp".</summary>
+	public void ToSwarmApp(MouseServer server) {
 		string entry = "/Canvas/ServerList/TouchArea/" + server.id;
 		if (!RunUntil(() => GameObject.Find(entry) != null)) throw new Exception("server not listed");
 		Do("tap " + entry);
 		if (!RunUntil(() => GameObject.Find("/GUICanvas/WeldabexSettingsButton") != null)) throw new Exception("not paired");
+	}
+
+	/// <summary>From the start screen: pairs, and opens the settings scene from "SwarmApp".</summary>
+	public void OpenSettings(MouseServer server) {
+		ToSwarmApp(server);
 		Do("tap /GUICanvas/WeldabexSettingsButton");
 		if (!RunUntil(() => Player.LoadedLevelName == "Weldabex Settings")) throw new Exception("no settings scene");
 	}

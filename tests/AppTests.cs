@@ -180,7 +180,7 @@ public class AppTests {
 	[Fact]
 	public void Orientation_TurnSwitchesLayoutAndCamera_TabsAndMenusMove_ButtonOpensTheSettings() {
 		using (App app = new App()) {
-			ToSwarmApp(app, app.Server("PC One", 2));
+			app.ToSwarmApp(app.Server("PC One", 2));
 			Assert.Contains("camera /RenderCamLandscape at x 0\n", app.Do("show"));
 			app.Do("tap /GUICanvas/Tabs/Tab1");
 			Assert.True(app.Shows("camera /RenderCamLandscape at x 1920\n", 5));
@@ -221,7 +221,7 @@ public class AppTests {
 	[Fact]
 	public void Dashboard_PanelsSampleOnTheirIntervals_BarsMoveLeft_WidgetsShowAndRun() {
 		using (App app = new App()) {
-			ToSwarmApp(app, app.Server("PC One", 2));
+			app.ToSwarmApp(app.Server("PC One", 2));
 			string greeting = Text(Home + "Greetings");
 			float[] cpu = Bars("CPU"), gpu = Bars("GPU");
 			List<float> cpuTimes = new List<float>(), gpuTimes = new List<float>();
@@ -286,13 +286,6 @@ public class AppTests {
 	}
 
 	/// <summary>From the start screen: taps the server's entry and waits for "SwarmApp".</summary>
-	static void ToSwarmApp(App app, MouseServer server) {
-		string entry = "/Canvas/ServerList/TouchArea/" + server.id;
-		Assert.True(app.RunUntil(() => GameObject.Find(entry) != null));
-		app.Do("tap " + entry);
-		Assert.True(app.RunUntil(() => GameObject.Find("/GUICanvas/WeldabexSettingsButton") != null));
-	}
-
 	static string Text(string path) { return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text; }
 
 	static float[] Bars(string tile) {

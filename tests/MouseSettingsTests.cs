@@ -54,10 +54,7 @@ public class MouseSettingsTests {
 	public void OpenedAfterTheServerQuit_TheSettingsShowTheirDefaults() {
 		using (App app = new App()) {
 			MouseServer server = app.Server("PC One", 2);
-			string entry = "/Canvas/ServerList/TouchArea/" + server.id;
-			Assert.True(app.RunUntil(() => GameObject.Find(entry) != null));
-			app.Do("tap " + entry);
-			Assert.True(app.RunUntil(() => GameObject.Find("/GUICanvas/WeldabexSettingsButton") != null));
+			app.ToSwarmApp(server);
 			server.Stop();
 			Assert.True(app.RunUntil(() => SwarmApp_NetworkManager.instance.getConnectionStatus() != 1));
 			app.Do("tap /GUICanvas/WeldabexSettingsButton");
