@@ -282,7 +282,8 @@ static class SettingsScene {
 		PopUp_ConnectionError error = PopUp<PopUp_ConnectionError>("ConnectionError", r, "Cannot connect to selected host computer. Please read connection help for assistance.");
 		// A Disconnected message shown after it takes the handler's layout, so Cancel hides its own pop-up too.
 		B.Tap<Button_Cancel>("Cancel", error.gameObject, "Cancel", () => { h.pressed_Cancel(); error.hide(); });
-		// "Please read connection help": pressed_Help acts only in Access Denied, so this one opens the guide itself.
+		// "Please read connection help": the Disconnected message that follows when a pairing ends takes the handler's
+		// layout, so this one opens the guide itself.
 		B.Tap<Button_Link_Connection_Help>("Help", error.gameObject, "Help", () => { h.hideAll(); h.show_PopUp_ConnectionHelp(); });
 		h.transformPopUpConnectionError = error;
 

@@ -60,9 +60,7 @@ public class Button_Color_Picker : StandardButton {
         }
 
         Transform childCurrent = null;
-        // The found Background is discarded and childBackground stays unassigned, so the
-        // Background toggling in setDisabled and setEnabled never runs.
-        childCurrent = this.transform.FindChild("Background");
+        childBackground = this.transform.FindChild("Background");
 
 
 

@@ -255,7 +255,7 @@ public class Button_StepSetter : StandardButton
 			parentPopUp.refreshGrid();
 		}
 		
-
+		GetComponent <UIToggle>().value = true;
 	}
 	
 	/// <summary>

@@ -134,6 +134,6 @@ public class DependencyButton : StandardButton
 		{
 			this.activeMarker.alpha = 0f;
 		}
-		base.setAdditionalActiveDesign();
+		base.setAdditionalInactiveDesign();
 	}
 }

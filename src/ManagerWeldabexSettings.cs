@@ -1069,8 +1069,8 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 		Byte[] bytes = Encoding.UTF8.GetBytes(formattedDeviceName);
 		formattedDeviceName = DecodeFromUtf8(formattedDeviceName);
 		// Unescaping runs after the byte decode, so backslash sequences such as "\n" become real
-		// characters. Regex.Unescape throws ArgumentException on an escape it does not recognise.
-		formattedDeviceName = Regex.Unescape(formattedDeviceName);
+		// characters; a name with a backslash that starts none stays as it is.
+		try { formattedDeviceName = Regex.Unescape(formattedDeviceName); } catch (ArgumentException) { }
 		
 		return formattedDeviceName;
 	}

@@ -23,8 +23,8 @@ public class PopUpHandler_StandAlone : MonoBehaviour
     public PopUp_OOPS transformPopUpOOPS;
 
     /// <summary>
-    /// Actions wired in the inspector; Help runs only from Access Denied and Yes only from Switch
-    /// Host.
+    /// Actions wired in the inspector; Help runs from Access Denied and Connection Error, Yes only
+    /// from Switch Host, Cancel from Connection Error and Switch Host.
     /// </summary>
     public List<EventDelegate> DoOnPressHelp = new List<EventDelegate>();
     public List<EventDelegate> DoOnPressYes = new List<EventDelegate>();
@@ -256,24 +256,26 @@ public class PopUpHandler_StandAlone : MonoBehaviour
     }
 
     /// <summary>
-    /// Cancel acts only on the error, switch-host, manage-hosts and server-list layouts; hideAll
-    /// leaves currentLayout as it was.
+    /// Cancel acts only on the error, switch-host, manage-hosts and server-list layouts; it hides
+    /// every pop-up and resets currentLayout.
     /// </summary>
     public void pressed_Cancel()
     {
         switch (currentLayout)
         {
             case availablePopUps.PopUp_ConnectionMessages_ConnectionError:
-                hideAll();
+                prepare_PopUp_Default();
+                EventDelegate.Execute(DoOnPressCancel);
                 break;
             case availablePopUps.PopUp_ConnectionMessages_SwitchHost:
-                hideAll();
+                prepare_PopUp_Default();
+                EventDelegate.Execute(DoOnPressCancel);
                 break;
             case availablePopUps.PopUp_ManageHosts:
-                hideAll();
+                prepare_PopUp_Default();
                 break;
             case availablePopUps.PopUp_ServerList:
-                hideAll();
+                prepare_PopUp_Default();
                 break;
         }
     }
@@ -312,6 +314,7 @@ public class PopUpHandler_StandAlone : MonoBehaviour
         switch (currentLayout)
         {
             case availablePopUps.PopUp_MessageAndDescription_AccessDenied:
+            case availablePopUps.PopUp_ConnectionMessages_ConnectionError:
                 // The pop-up is hidden before the Help actions run, so they can open another
                 // pop-up.
                 hide();

@@ -20,7 +20,7 @@ public class PopUp_Handler : MonoBehaviour {
     /// Inspector hook: 1 to 5 opens a pop-up once and resets to -1, 0 hides and -2 resets
     /// everything, both repeating every frame while the value stays there.
     /// </summary>
-    public int testPopUp;
+    public int testPopUp = -1;
 	
 	#region Public Enums
 	
@@ -139,6 +139,7 @@ public class PopUp_Handler : MonoBehaviour {
 		if (transformParentPopUpManageHosts == null ) {
 			if(Debug.isDebugBuild)Debug.Log("setupParents: ERROR_03");
 		}
+		transformParentServerList = transform.FindChild("PopUp - Server List");
 	}
 
 	#endregion Setup and Initialization
@@ -244,8 +245,6 @@ public class PopUp_Handler : MonoBehaviour {
             break;
         case availablePopUps.PopUp_ServerList:
 			prepare_PopUp_ServerList();
-			// transformParentServerList is never assigned in setup, so this case has no panel to
-			// fade.
 			TweenAlpha.Begin(transformParentServerList.gameObject, blendTiming, maxAlphaValue);
 			break;
 		case availablePopUps.PopUp_MessageDisconnected:
@@ -262,8 +261,7 @@ public class PopUp_Handler : MonoBehaviour {
 	}
 	
 	public void hide() {
-        // Fades out only the panel of the last shown layout; PopUp_MessageDisconnected matches no
-        // case, so it stays visible.
+        // Fades out only the panel of the last shown layout.
         switch (currentLayout) {
             case availablePopUps.PopUp_MessageAndDescription_AccessDenied:
                 TweenAlpha.Begin(transformParentPopUpMessageAndDescription.gameObject, blendTiming, minAlphaValue);
@@ -275,6 +273,7 @@ public class PopUp_Handler : MonoBehaviour {
                 TweenAlpha.Begin(transformParentPopUpConnectionMessages.gameObject, blendTiming, minAlphaValue);
                 break;
             case availablePopUps.PopUp_ConnectionMessages_SwitchHost:
+            case availablePopUps.PopUp_MessageDisconnected:
                 TweenAlpha.Begin(transformParentPopUpConnectionMessages.gameObject, blendTiming, minAlphaValue);
                 break;
             case availablePopUps.PopUp_ManageHosts:
@@ -418,6 +417,7 @@ public class PopUp_Handler : MonoBehaviour {
 	public void pressed_Help() {
         switch (currentLayout) {
             case availablePopUps.PopUp_MessageAndDescription_AccessDenied:
+            case availablePopUps.PopUp_ConnectionMessages_ConnectionError:
                 // Fades out before running the delegates, so a delegate that opens another pop-up
                 // isn't undone by this hide.
                 hide();

@@ -309,7 +309,7 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 
 			tempII = DecodeFromUtf8(tempII);
 
-			tempII = System.Text.RegularExpressions.Regex.Unescape(tempII);
+			try { tempII = System.Text.RegularExpressions.Regex.Unescape(tempII); } catch (System.ArgumentException) { }
 
 			instButton.transform.GetComponent<UILabel>().text = tempII;
 

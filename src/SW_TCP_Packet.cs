@@ -18,9 +18,9 @@ public class SW_TCP_Packet{
 	public char[] deviceManufacturer;
 	public char[] data;
 	
-	public SW_TCP_Packet(bool initialize){
+	public SW_TCP_Packet(bool initialize) : this() {
 		if(initialize){
-			new SW_TCP_Packet();		
+			// this() has set the header fields and the arrays
 		}else{
 			data = new char[NETWORK_GLOBALS.TCP_DATA_SIZE];
 			deviceID = new char[NETWORK_GLOBALS.SYSTEM_ID_SIZE];

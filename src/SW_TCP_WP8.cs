@@ -167,8 +167,9 @@ public class SW_TCP_WP8 {
 		}
 	}
 
-	public void Update(){
-		Receive();
+	// receives only what has arrived, so a frame never waits, and hands it to the caller
+	public string Update(){
+		return (socketWP8 != null && socketWP8.Available > 0) ? Receive() : string.Empty;
 	}
 	public void OnDestroy(){
 		disconnectTCP();

@@ -61,10 +61,11 @@ public class Settings : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        // Order matters: the lists must exist before getScreens fills them, and the cameras must
-        // be found before getScreens hands them to the canvases.
-        initialize();
+        // Order matters: the orientation must be known before initialize sets the trackers, the lists
+        // must exist before getScreens fills them, and the cameras must be found before getScreens
+        // hands them to the canvases.
         checkOrientation();
+        initialize();
         setUpCameras();     // Set up the Cameras.
         getScreens();       // Get screen objects.
 

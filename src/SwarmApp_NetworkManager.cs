@@ -435,6 +435,7 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 				if(FindObjectOfType<ManagerStartScreen>() != null){
 					FindObjectOfType<ManagerStartScreen>().showConnectionError();
 				}
+				stopTCPConnection(true);
 			}
 		}
 	}

@@ -421,7 +421,7 @@ public class SwarmSettingsButton : StandardButton {
 			GameObject newToggleSprite;
 			newToggleSprite = NGUITools.AddChild(toggleIndicatorContainer.gameObject, prefabToggleSprite);
 			newToggleSprite.GetComponent<UISprite>().width = toggleSpriteLength;
-			newToggleSprite.transform.localPosition = new Vector3(toggleIndicatorContainer.position.x, toggleIndicatorContainer.localPosition.y - (-correctionFactor),toggleIndicatorContainer.localPosition.z);
+			newToggleSprite.transform.localPosition = new Vector3(toggleIndicatorContainer.localPosition.x, toggleIndicatorContainer.localPosition.y - (-correctionFactor),toggleIndicatorContainer.localPosition.z);
 			newToggleSprite.GetComponent<UISprite>().color = colorIndicatorInactiveToggle;
 			
 			toggleStateSprites.Add(new ToggleSprites(iconContainer.FindChild("Icon_0").GetComponent<UISprite>(), newToggleSprite.GetComponent<UISprite>(), false));

@@ -44,20 +44,20 @@ public class loadingBar : MonoBehaviour
             // to 100 at 60 fps gives about 1.67.
             slider.value += Mathf.Lerp(slider.minValue, slider.maxValue, Time.deltaTime);
 
-            // Any value under 1 is forced back to 0.
-            if (slider.value < 1.0f)
+            // Any value over 99 is snapped to 100.
+            if (slider.value > 99.0f)
             {
-                slider.value = 0.0f;
+                slider.value = 100.0f;
             }
         }
         else if (!plus && minus)
         {
             slider.value -= Mathf.Lerp(slider.minValue, slider.maxValue, Time.deltaTime);
 
-            // Any value over 99 is snapped to 100.
-            if (slider.value > 99.0f)
+            // Any value under 1 is forced back to 0.
+            if (slider.value < 1.0f)
             {
-                slider.value = 100.0f;
+                slider.value = 0.0f;
             }
         }
     }

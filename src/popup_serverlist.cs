@@ -216,7 +216,7 @@ public class popup_serverlist : MonoBehaviour {
 
     /// <summary>
     /// Treats the name as bytes read one per char, decodes them as UTF-8, then turns escape
-    /// sequences such as \n into characters.
+    /// sequences such as \n into characters; a name with a backslash that starts none stays as it is.
     /// </summary>
     public static string getFormattedText(string serverName)
     {
@@ -225,7 +225,7 @@ public class popup_serverlist : MonoBehaviour {
 
         uString = DecodeFromUtf8(uString);
 
-        uString = System.Text.RegularExpressions.Regex.Unescape(uString);
+        try { uString = System.Text.RegularExpressions.Regex.Unescape(uString); } catch (ArgumentException) { }
 
         return uString;
     }

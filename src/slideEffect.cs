@@ -32,6 +32,7 @@ public class slideEffect : MonoBehaviour
 	private Vector3 force_lp;
 
 	private bool mouseIsDown, mouseIsUp;
+	private bool dragStarted;   // the drag distance was passed since the press
 
 	private float overAllSlidesWidthLandscape;
 	private float overAllSlidesWidthPortrait;
@@ -273,6 +274,7 @@ public class slideEffect : MonoBehaviour
 
 			mouseIsDown = true;
 			mouseIsUp = false;
+			dragStarted = false;
 
 			// The page where the press began; the drag is clamped to one page either side of it.
 			acceptanceForScreen = currentScreen;
@@ -303,7 +305,8 @@ public class slideEffect : MonoBehaviour
 		}
 
 		if (mouseIsDown) {
-			if (Mathf.Abs (lp.x - fp.x) > distance || Mathf.Abs (lp.y - fp.y) > distance) { // If distance from starting point is greater than the drag distance
+			if (dragStarted || Mathf.Abs (lp.x - fp.x) > distance || Mathf.Abs (lp.y - fp.y) > distance) { // Once the distance from the starting point passed the drag distance, every move follows
+				dragStarted = true;
 
 				if (!settings.inPortraitMode) {
 					// Camera moves opposite to the pointer, so content follows the finger. The

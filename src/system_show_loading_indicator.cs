@@ -24,11 +24,12 @@ public class system_show_loading_indicator : MonoBehaviour {
     private IEnumerator Load() {
 
 
-        // Shows the native handheld activity indicator; nothing here stops it after the 5 s wait.
-        Handheld.StartActivityIndicator();
+        // Shows the native handheld activity indicator for 5 s.
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.InversedSmall);
+        Handheld.StartActivityIndicator();
 
         yield return new WaitForSeconds(5f);
+        Handheld.StopActivityIndicator();
     }
 
 

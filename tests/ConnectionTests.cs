@@ -15,6 +15,8 @@ public class ConnectionTests {
 
 			two.name = "Büro C:\\Games";
 			Assert.True(app.Shows(entry + two.id + "/pc_name: Büro C:\\Games"));
+			// a server that sends its backslash as it is: the name stays as it is
+			Assert.Equal("C:\\Games", popup_serverlist.getFormattedText("C:\\Games"));
 			one.Stop();
 			Assert.True(app.RunUntil(() => !app.Do("show").Contains(one.id), 20));
 		}

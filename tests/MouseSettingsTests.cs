@@ -33,6 +33,7 @@ public class MouseSettingsTests {
 
 			string screen = app.Do("show");
 			Assert.Contains(L + "/Profile/Label: Profile 1: Büro C:\\Games", screen);
+			Assert.Equal("C:\\Games", ManagerWeldabexSettings.getFormattedText("C:\\Games"));	// sent as it is
 			Assert.Contains(L + "/Profile/Marker1: Default", screen);
 			Assert.Contains(L + "/LEDOnOff/ButtonLabel: LED On", screen);
 			Assert.Contains(L + "/LEDEffect/ButtonLabel: Breathing", screen);

@@ -233,6 +233,7 @@ namespace UnityEngine
 	{
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator() { }
+		public static void StopActivityIndicator() { }
 	}
 
 	public static class Network
