@@ -59,7 +59,6 @@ public class Button_Color_Picker : StandardButton {
             }
         }
 
-        Transform childCurrent = null;
         childBackground = this.transform.FindChild("Background");
 
 
