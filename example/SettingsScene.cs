@@ -18,7 +18,7 @@ static class SettingsScene {
 		m.hostEntryTemplates = new button_connection_server[] { HostList(m, landscape), HostList(m, portrait) };
 		// Both layouts stay active, so each app switch has a copy per layout: the copies follow each other. Otherwise the
 		// other layout's lock switch writes AutoRotation every frame, and on the very first start the two auto-connect
-		// switches would each store their own value (G33).
+		// switches would each store their own value.
 		foreach (string app in new string[] { "Panels/App/LockRotation", "Panels/App/StatusBar", "Panels/App/AutoConnect" }) Mirror(landscape.transform.Find(app), portrait.transform.Find(app));
 
 		CheckOrientation o = B.Add<CheckOrientation>("Orientation");
@@ -46,7 +46,7 @@ static class SettingsScene {
 		entry.IP = B.Add<UILabel>("IP", entry.gameObject);
 		entry.textColorActivated = Color.white;
 		entry.textColorDeactivated = new Color(0.5f, 0.5f, 0.5f, 1f);
-		// G19: another host chosen while paired asks with the switch-host pop-up instead of Manage hosts.
+		// another host chosen while paired asks with the switch-host pop-up instead of Manage hosts.
 		EventDelegate.Add(entry.DoOnPress, () => {
 			SwarmApp_NetworkManager n = SwarmApp_NetworkManager.instance;
 			ActiveServer connected = n.getCurrentServerConnectedTo();
@@ -135,7 +135,7 @@ static class SettingsScene {
 			swipe.dragPanel = pages;
 			swipe.label = label;
 			swipe.slideSize = slideSize;
-			// G13: Button_Toggle does not scroll the pages itself.
+			// Button_Toggle does not scroll the pages itself.
 			EventDelegate.Add(t.DoOnPress, swipe.doThisOnClick);
 			B.Add<UISprite>("Background", p);
 		}
@@ -295,7 +295,7 @@ static class SettingsScene {
 		add.Name = B.Add<UILabel>("Name", add.gameObject);
 		add.Name.text = "Add host";
 		add.IP = B.Add<UILabel>("IP", add.gameObject);
-		// G19: removes the host chosen in the list from the list and the saved hosts; a connection to it ends.
+		// removes the host chosen in the list from the list and the saved hosts; a connection to it ends.
 		B.Tap<button_delete_host>("DeleteHost", hosts.gameObject, "Delete host", () => {
 			ActiveServer chosen = SwarmApp_NetworkManager.instance.getCurrentServerRequestedToConnect();
 			h.hideAll();

@@ -7,7 +7,7 @@ static class SettingsViews {
 	public static void Build(ManagerWeldabexSettings manager, GameObject layout, bool landscape) {
 		Button_WeldabexSettings_DPISwitcher switcher = B.Setting<Button_WeldabexSettings_DPISwitcher>("DPISwitcher", layout, 0);
 		PopUp_Fullscreen_DPISwitcher dpi = DpiPopUp(layout, switcher);
-		// G8: the opener snapshots the values that Cancel restores.
+		// the opener snapshots the values that Cancel restores.
 		EventDelegate.Add(B.Setting<Button_WeldabexSettings_DPISettings>("DPISettings", layout, 0, "DPI Settings").DoOnPress, () => { dpi.show(); dpi.onStartPopup(); });
 		GameObject top = TopView(layout);
 		GameObject side = SideView(layout);
@@ -23,13 +23,13 @@ static class SettingsViews {
 	}
 
 	/// <summary>
-	/// The DPI pop-up under a handlerFullscreenPopUps added after it: the pop-up's Awake fills its lists first (G10),
-	/// then the handler hides it before its toggles start (G35).
+	/// The DPI pop-up under a handlerFullscreenPopUps added after it: the pop-up's Awake fills its lists first,
+	/// then the handler hides it before its toggles start.
 	/// </summary>
 	static PopUp_Fullscreen_DPISwitcher DpiPopUp(GameObject layout, Button_WeldabexSettings_DPISwitcher switcher) {
 		GameObject holder = B.Obj("DPI", layout);
 		PopUp_Fullscreen_DPISwitcher popup = B.Add<PopUp_Fullscreen_DPISwitcher>("PopUp", holder);
-		popup.transformDPISwitcher = switcher; // G11
+		popup.transformDPISwitcher = switcher;
 		popup.containerDPIPresets = B.Add<UIGrid>("Container - DPI Slider", popup.gameObject).gameObject;
 		popup.containerSetSteps = B.Obj("Steps", popup.gameObject);
 		popup.dpiSliderButtons = new Transform[5];
@@ -61,7 +61,7 @@ static class SettingsViews {
 		button.activeMarker = new Transform[0];
 		button.parentPopUp = popup;
 		UIToggle toggle = go.AddComponent<UIToggle>();
-		toggle.startsActive = false; // G35: its first onChange then selects nothing
+		toggle.startsActive = false; // its first onChange then selects nothing
 		EventDelegate.Add(toggle.onChange, () => button.doThisOnToggle(UIToggle.current.value));
 		EventDelegate.Add(bar.onChange, () => button.onSliderValueChanged(UIProgressBar.current.value));
 		return button;

@@ -227,7 +227,7 @@ public class AppTests {
 			List<float> cpuTimes = new List<float>(), gpuTimes = new List<float>();
 			HashSet<string> uptimes = new HashSet<string>(), connecting = new HashSet<string>();
 			HashSet<float> loading = new HashSet<float>(), image = new HashSet<float>(), sprite = new HashSet<float>(), spinner = new HashSet<float>();
-			// Each new sample: every bar takes its right neighbour's value and the last bar the shown value (S2).
+			// Each new sample: every bar takes its right neighbour's value and the last bar the shown value.
 			Action<string, float[], float[], List<float>> sampled = (tile, before, after, times) => {
 				if (before.SequenceEqual(after)) return;
 				Assert.Equal(before.Skip(1), after.Take(after.Length - 1));

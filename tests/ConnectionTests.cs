@@ -30,7 +30,7 @@ public class ConnectionTests {
 			Assert.True(app.Shows("/Canvas/ConfirmPairing/Text: Please confirm the pairing on your PC."));
 			Assert.True(one.askPending);
 			one.answer(true);
-			// G6: the loading text says so before the main scene loads
+			// the loading text says so before the main scene loads
 			Assert.True(app.Shows("/Canvas/ConfirmPairing/Connecting: CONNECTING"));
 			Assert.True(app.RunUntil(() => Player.LoadedLevelName == "SwarmApp"));
 		}
@@ -74,7 +74,7 @@ public class ConnectionTests {
 	[Fact]
 	public void AddHostByAddress_OnTheStartScreenAndInSettings_AnUnlistedServerConnects_NoServerThereIsAnError_NotAnAddressIsRefused() {
 		using (App app = new App()) {
-			// the start screen's list has its own entry for it (G5: no settings manager there)
+			// the start screen's list has its own entry for it (no settings manager there)
 			Assert.True(app.Shows("/Canvas/ServerList/TouchArea/server_manual/pc_name: Add host"));
 			app.Do("tap /Canvas/ServerList/TouchArea/server_manual");
 			app.Do("send /Canvas/AddHost sendInput abc");
@@ -84,7 +84,7 @@ public class ConnectionTests {
 			// listed without an id until it times out; the host lists skip it
 			Assert.True(app.RunUntil(() => SwarmApp_NetworkManager.instance.getAvailableServer().Exists(s => s.serverID.Length == 0)));
 
-			// not discovered yet: G4; the server added by address takes the id of its answer
+			// not discovered yet; the server added by address takes the id of its answer
 			MouseServer two = app.Server("PC Two", 3);
 			app.Do("tap /Canvas/ServerList/TouchArea/server_manual");
 			app.Do("send /Canvas/AddHost sendInput 127.0.0.3");
@@ -133,7 +133,7 @@ public class ConnectionTests {
 			Assert.Contains(hosts + two.id + "/IP: 127.0.0.3", screen);
 			Assert.DoesNotContain("active " + hosts + two.id, screen);
 
-			// G19: another host while paired asks first; Cancel keeps the pairing, Yes switches
+			// another host while paired asks first; Cancel keeps the pairing, Yes switches
 			app.Do("tap " + hosts + two.id);
 			Assert.Contains("popup /PopUpsLandscape/SwitchHost", app.Do("show"));
 			app.Do("tap /PopUpsLandscape/SwitchHost/Cancel");
@@ -168,7 +168,7 @@ public class ConnectionTests {
 			data = app.dataPath;
 			app.OpenSettings(app.Server("PC One", 2));
 			app.Do("tap /Landscape/Menu/App");
-			// G33: both orientations' switches agree on the first start, and that is what is stored
+			// both orientations' switches agree on the first start, and that is what is stored
 			Assert.True(app.Shows("toggle /Landscape/Panels/App/AutoConnect: on"));
 			Assert.True(NETWORK_GLOBALS.serverList.autoConnect);
 		}

@@ -5,7 +5,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The mouse-settings jobs in the "Weldabex Settings" scene (issue 8), each against a stand-in server.</summary>
+/// <summary>The mouse-settings jobs in the "Weldabex Settings" scene, each against a stand-in server.</summary>
 public class MouseSettingsTests {
 	const string L = "/Landscape";
 	const string Top = L + "/TopView/Container - Top Buttons/Container Buttons/";
@@ -21,7 +21,7 @@ public class MouseSettingsTests {
 			server.apply("SettingsGeneral_setActiveProfile|0");	// the document reports no profile
 			Assert.Equal(0, PlayerPrefs.GetInt("FIRST_START_EVER"));
 			app.OpenSettings(server);
-			// G23: Manage hosts, opened before the OOPS pop-up, still closes on Cancel after it
+			// Manage hosts, opened before the OOPS pop-up, still closes on Cancel after it
 			app.Do("tap /Landscape/Panels/Connection/ManageHosts");
 			Assert.True(app.Shows("popup /PopUpsLandscape/OOPS"));
 			// Profile 0 reported selects profile 1.
@@ -79,7 +79,7 @@ public class MouseSettingsTests {
 				Assert.Contains(tab + "3/Caption: Profile 3", screen);
 				Assert.DoesNotContain(tab + "4/", screen);
 				Assert.DoesNotContain(tab + "5/", screen);
-				// Both layouts' profile pages show the mouse's profile (G12).
+				// Both layouts' profile pages show the mouse's profile.
 				Assert.True(app.RunUntil(() => Page(L) == -2 * 1920f && Page("/Portrait") == -2 * 1080f));
 
 				app.Do("tap " + tab + "2/Toggle_Button");
@@ -171,7 +171,7 @@ public class MouseSettingsTests {
 			Assert.True(app.Shows(L + "/DPISwitcher/MainLabel: 800"));
 			TapUntil(app, server, "DPISwitcher", "dpi/dpi_active", 2);
 
-			// Cancel: the values the pop-up opened with come back, even after the refreshes in between (G9).
+			// Cancel: the values the pop-up opened with come back, even after the refreshes in between.
 			app.Do("tap " + L + "/DPISettings");
 			Slide(app, 1, "0.4321");
 			Assert.True(app.RunUntil(() => Doc(server, "dpi/dpi_value_0") == 5200));
