@@ -22,7 +22,7 @@ static class SwarmAppScene {
 		// The fixed overlay: tabs, the way to the mouse settings and the loading visuals.
 		GameObject gui = B.Obj("GUICanvas");
 		gui.AddComponent<CanvasScaleBroadcast>();
-		gui.AddComponent<guicanvas>();
+		gui.AddComponent<guiCanvas>();
 		gui.AddComponent<ScaleContent>();
 
 		tabFunctions tabs = B.Add<tabFunctions>("Tabs", gui);

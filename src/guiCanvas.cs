@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class guicanvas : MonoBehaviour {
+public class guiCanvas : MonoBehaviour {
 
 	void Start () {
 		// Switched at start. Screen Space Camera needs a render camera assigned on the Canvas.
