@@ -53,57 +53,57 @@ public class SW_TCP_Packet{
 	
 	public int ToBuffer(byte[] buffer, int pos)	{		
 		int bufferPos = pos;
-        byte[] temp = null;
+        byte[] fieldBytes = null;
     
-		temp = BitConverter.GetBytes(tcp_packet_type);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(tcp_packet_type);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
 
-		temp = BitConverter.GetBytes(tcp_packet_index);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(tcp_packet_index);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(tcp_packet_index_max);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(tcp_packet_index_max);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(messageType);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(messageType);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(fastDataId);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(fastDataId);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(clientKnownFromServer);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(clientKnownFromServer);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
     
-        temp = BitConverter.GetBytes(len);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(len);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
     
-        temp = BitConverter.GetBytes(packetId_softwareLicensee);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(packetId_softwareLicensee);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
     
-        temp = BitConverter.GetBytes(packetId_type);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(packetId_type);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
 
-    	temp = BitConverter.GetBytes(versionNumber);
-        for (int i = 0; i < temp.Length; i++)
-            buffer[bufferPos++] = temp[i];
-        temp.Initialize();
+    	fieldBytes = BitConverter.GetBytes(versionNumber);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            buffer[bufferPos++] = fieldBytes[i];
+        fieldBytes.Initialize();
 
 		for (int i = 0; i < NETWORK_GLOBALS.SYSTEM_ID_SIZE; i++)
         {
@@ -141,69 +141,69 @@ public class SW_TCP_Packet{
     public void FromBuffer(byte[] buffer, int pos){
     	buffer.Initialize();
     	int bufferPos = pos;
-    	byte[] temp = null;
+    	byte[] fieldBytes = null;
     
-		temp = BitConverter.GetBytes(tcp_packet_type);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        tcp_packet_type = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(tcp_packet_type);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        tcp_packet_type = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
 		
-		temp = BitConverter.GetBytes(tcp_packet_index);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        tcp_packet_index = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(tcp_packet_index);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        tcp_packet_index = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
 		
-		temp = BitConverter.GetBytes(tcp_packet_index_max);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        tcp_packet_index_max = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(tcp_packet_index_max);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        tcp_packet_index_max = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
 
 		
 		
-		temp = BitConverter.GetBytes(messageType);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        messageType = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(messageType);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        messageType = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
     
-        temp = BitConverter.GetBytes(fastDataId);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        fastDataId = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(fastDataId);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        fastDataId = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
         
-		temp = BitConverter.GetBytes(clientKnownFromServer);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        clientKnownFromServer = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+		fieldBytes = BitConverter.GetBytes(clientKnownFromServer);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        clientKnownFromServer = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(len);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        len = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(len);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        len = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(packetId_softwareLicensee);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        packetId_softwareLicensee = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(packetId_softwareLicensee);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        packetId_softwareLicensee = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
         
-        temp = BitConverter.GetBytes(packetId_type);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        packetId_type = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(packetId_type);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        packetId_type = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
 
-        temp = BitConverter.GetBytes(versionNumber);
-        for (int i = 0; i < temp.Length; i++)
-            temp[i] = buffer[bufferPos++];
-        versionNumber = BitConverter.ToUInt32(temp, 0);
-		temp.Initialize();
+        fieldBytes = BitConverter.GetBytes(versionNumber);
+        for (int i = 0; i < fieldBytes.Length; i++)
+            fieldBytes[i] = buffer[bufferPos++];
+        versionNumber = BitConverter.ToUInt32(fieldBytes, 0);
+		fieldBytes.Initialize();
         
 		for (int i = 0; i < NETWORK_GLOBALS.SYSTEM_ID_SIZE; i++)
         {

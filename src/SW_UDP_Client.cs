@@ -199,8 +199,6 @@ public class SW_UDP_Client{
 			}
 		}else if(packet.message == NETWORK_GLOBALS.UDP_BROADCAST_DATA){
 
-			string[] splitPackage = (new string(packet.data)).Split('|');
-
 			NETWORK_GLOBALS.playerMovement.Enqueue(new string(packet.data));
 
 		}else{
@@ -272,10 +270,10 @@ public class SW_UDP_Client{
 		}
 	}
 	
-	public int sendPing(SW_Server s){
+	public int sendPing(SW_Server server){
 		foreach(infoNetworkInterface eachInterface in NETWORK_GLOBALS.networkInterfaces){
-			if(IPAddressExtensions.ipInSameNetwork(eachInterface.networkIP, s.IP)){
-				IPEndPoint ep = new IPEndPoint(s.IP, eachInterface.port);
+			if(IPAddressExtensions.ipInSameNetwork(eachInterface.networkIP, server.IP)){
+				IPEndPoint ep = new IPEndPoint(server.IP, eachInterface.port);
 				SW_UDP_Packet packet = new SW_UDP_Packet();
 				byte[] dataBuffer = new byte[NETWORK_GLOBALS.UDP_PACKET_SIZE];
 				packet.message = NETWORK_GLOBALS.UDP_CLIENT_PING_MESSAGE;
@@ -354,11 +352,11 @@ public class SW_UDP_Client{
 		return NETWORK_GLOBALS.EXIT_FAILURE;
 	}
 	
-	public int sendFastValue(SW_Server s, infoNetworkInterface i,string data){
-				if(s == null){
+	public int sendFastValue(SW_Server server, infoNetworkInterface networkInterface,string data){
+				if(server == null){
 					return NETWORK_GLOBALS.EXIT_FAILURE;	
 				}
-				IPEndPoint ep = new IPEndPoint(s.IP, i.port);
+				IPEndPoint ep = new IPEndPoint(server.IP, networkInterface.port);
 				SW_UDP_Packet packet = new SW_UDP_Packet();
 				byte[] dataBuffer = new byte[NETWORK_GLOBALS.UDP_PACKET_SIZE];
 				packet.message = NETWORK_GLOBALS.UDP_FAST_DATA;
@@ -367,7 +365,7 @@ public class SW_UDP_Client{
 					packet.data[index] = data[index];
 				}
 				int len = packet.ToBuffer(dataBuffer, 0);
-				i.Socket.Send(dataBuffer, len, ep);
+				networkInterface.Socket.Send(dataBuffer, len, ep);
 				if(Debug.isDebugBuild){
 					Debug.Log("Sent Volume: " + data);
 				}

@@ -47,17 +47,17 @@ public class ActiveServer {
 		serverFriendship = friendship;
 	}
 	
-    public static explicit operator ActiveServer(SW_Server obj) {
-		if(obj != null){
+    public static explicit operator ActiveServer(SW_Server server) {
+		if(server != null){
 			ActiveServer newServer = new ActiveServer() {
-				serverID = obj.idServer,
-				serverName = obj.Name,
-				serverIP = obj.IP,
-				requestToConnect = obj.wantConnect,
-				serverActive = obj.active,
-				serverConnected = obj.connected,
-				saveServer = obj.saveIt,
-				serverFriendship = obj.friendship
+				serverID = server.idServer,
+				serverName = server.Name,
+				serverIP = server.IP,
+				requestToConnect = server.wantConnect,
+				serverActive = server.active,
+				serverConnected = server.connected,
+				saveServer = server.saveIt,
+				serverFriendship = server.friendship
 			};
 			// Assumes the source server has an IP; a null IP would throw here.
 			newServer.serverIPasString = newServer.serverIP.ToString();
@@ -298,10 +298,8 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 		// The ID must be non-empty and belong to an active server in the global list before a
 		// connection is attempted.
 		if(serverID.Length > 0 && isServerIDValid(serverID)){
-			ActiveServer serverToConnectTo = null;
-
 			// search serverObject in Server List to Connect to and return out if not available
-			serverToConnectTo = getServerByID(serverID);
+			ActiveServer serverToConnectTo = getServerByID(serverID);
 			
 			if(serverToConnectTo != null){
 				
@@ -413,8 +411,7 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 			}
 			// TCP Connection success 
 
-			SW_Server serverObject = null;
-			serverObject = NETWORK_GLOBALS.serverList.findServerByIp(address);
+			SW_Server serverObject = NETWORK_GLOBALS.serverList.findServerByIp(address);
 			
 			if(serverObject != null){
 				// The server must already be known from discovery; an IP that connects but is not
@@ -478,10 +475,10 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 
 	private bool isServerIDValid(string serverID){
 	 	if(NETWORK_GLOBALS.serverList.listOfServers != null){
-			foreach(SW_Server activeServer in NETWORK_GLOBALS.serverList.listOfServers) {
-				if(activeServer == null){
+			foreach(SW_Server server in NETWORK_GLOBALS.serverList.listOfServers) {
+				if(server == null){
 					continue;
-				} else if (activeServer.idServer.CompareTo(serverID) == 0 && activeServer.active){
+				} else if (server.idServer.CompareTo(serverID) == 0 && server.active){
 					return true;
 				}
 			}
@@ -496,12 +493,12 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 
 	public ActiveServer getCurrentServerConnectedTo(){
 		if(NETWORK_GLOBALS.serverList.listOfServers != null){		
-			foreach(SW_Server activeServer in NETWORK_GLOBALS.serverList.listOfServers) {
-				if(activeServer == null){
+			foreach(SW_Server server in NETWORK_GLOBALS.serverList.listOfServers) {
+				if(server == null){
 					continue;
 				} else {
-					if(activeServer.connected){
-						return (ActiveServer)activeServer;
+					if(server.connected){
+						return (ActiveServer)server;
 					}
 				}
 			}
@@ -511,8 +508,7 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 	}
 
 	public ActiveServer getCurrentServerRequestedToConnect(){
-		ActiveServer searchServer = ((ActiveServer)NETWORK_GLOBALS.serverList.findServerById(serverIDOfServerRequestedToConnect));		
-		return searchServer;
+		return (ActiveServer)NETWORK_GLOBALS.serverList.findServerById(serverIDOfServerRequestedToConnect);
 	}
 	
 	public void setCurrentServerRequestedToConnect(string inputServerID){
@@ -546,12 +542,11 @@ public class SwarmApp_NetworkManager : MonoBehaviour {
 
 				if(FindObjectOfType<ManagerStartScreen>().loadLevelDirectly) {
 
-					connectingText[] connectingTextElement = null;
-					connectingTextElement = FindObjectsOfType<connectingText >();
+					connectingText[] connectingTextElements = FindObjectsOfType<connectingText >();
 
-					if(connectingTextElement != null){
-						foreach(connectingText obj in connectingTextElement){
-							obj.setStartText("CONNECTING");
+					if(connectingTextElements != null){
+						foreach(connectingText connectingTextElement in connectingTextElements){
+							connectingTextElement.setStartText("CONNECTING");
 						}
 					}
 

@@ -31,8 +31,7 @@ public class button_autoconnect : StandardButton
 	
 	public void toggledButtonTo(bool value)
 	{
-		SW_Actions actions = null;
-		actions = UnityEngine.Object.FindObjectOfType<SW_Actions>();
+		SW_Actions actions = UnityEngine.Object.FindObjectOfType<SW_Actions>();
 		if (actions != null)
 		{
 			if (UnityEngine.Debug.isDebugBuild)

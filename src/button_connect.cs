@@ -50,26 +50,22 @@ public class button_connect : StandardButton {
     }
 
     protected override void setPressDesign() {
-        Transform childIcon = null;
-        childIcon = base.transform.FindChild("Icon");
+        Transform childIcon = base.transform.FindChild("Icon");
         if (childIcon != null) {
-            UISprite iconAlpha = null;
-            iconAlpha = childIcon.GetComponent<UISprite>();
-            if (iconAlpha != null) {
-                iconAlpha.alpha = 1;
+            UISprite iconSprite = childIcon.GetComponent<UISprite>();
+            if (iconSprite != null) {
+                iconSprite.alpha = 1;
             }
         }
         base.setPressDesign();
     }
 
     protected override void setDefaultDesign() {
-        Transform childIcon = null;
-        childIcon = base.transform.FindChild("Icon");
+        Transform childIcon = base.transform.FindChild("Icon");
         if (childIcon != null) {
-            UISprite iconAlpha = null;
-            iconAlpha = childIcon.GetComponent<UISprite>();
-            if (iconAlpha != null) {
-                iconAlpha.alpha = 0.5f;
+            UISprite iconSprite = childIcon.GetComponent<UISprite>();
+            if (iconSprite != null) {
+                iconSprite.alpha = 0.5f;
             }
         }
         base.setDefaultDesign();

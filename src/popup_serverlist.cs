@@ -182,13 +182,13 @@ public class popup_serverlist : MonoBehaviour {
                 GameObject objectToDelete = foundChild.gameObject;
                 if (objectToDelete == null) continue;
 
-                objectAndServerInfo infoCounter = objectToDelete.GetComponent<objectAndServerInfo>();
-                if (infoCounter == null) continue;
+                objectAndServerInfo serverInfo = objectToDelete.GetComponent<objectAndServerInfo>();
+                if (serverInfo == null) continue;
 
-                if (objectToDelete != null && infoCounter.serverID.CompareTo(id) == 0)
+                if (objectToDelete != null && serverInfo.serverID.CompareTo(id) == 0)
                 {
                     objectToDelete.transform.parent = null;
-                    Destroy(infoCounter);
+                    Destroy(serverInfo);
                     Destroy(objectToDelete);
                     return;
                 }
