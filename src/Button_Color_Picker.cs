@@ -14,7 +14,7 @@ public class buttonPosition {
 /// </summary>
 public class Button_Color_Picker : StandardButton {
 
-    private Container_Color_Picker ccp;
+    private Container_Color_Picker colorPickerContainer;
     public string buttonID;
     public buttonPosition position;
     private UISprite activeMarker;
@@ -25,7 +25,7 @@ public class Button_Color_Picker : StandardButton {
     
     public override void Awake() {
         // Assumes the container sits two levels above the button.
-        ccp = transform.parent.parent.GetComponent<Container_Color_Picker>();
+        colorPickerContainer = transform.parent.parent.GetComponent<Container_Color_Picker>();
 
         Transform childActiveMarker = null;
         childActiveMarker = this.transform.FindChild("ActiveMarker");
@@ -68,8 +68,8 @@ public class Button_Color_Picker : StandardButton {
 
 
     protected override void DoOnPressInternal() {
-        if (ccp != null) {
-            ccp.doThisOnClick(this.transform, true);
+        if (colorPickerContainer != null) {
+            colorPickerContainer.doThisOnClick(this.transform, true);
         }
         
         base.DoOnPressInternal();

@@ -126,12 +126,12 @@ public class Button_Slider : StandardButton {
 
 			foreach (Transform dpiSetStep in parentPopUp.dpiSetStepsButtons) {
 				if (dpiSetStep != null) {
-					bool tempBool = true;
+					bool wasChecked = true;
 					// The checked state is read before setInactiveExplicit and restored
 					// afterwards, so only the look is reset.
-					tempBool = dpiSetStep.GetComponent<Button_StepSetter> ().isChecked;
+					wasChecked = dpiSetStep.GetComponent<Button_StepSetter> ().isChecked;
 					dpiSetStep.GetComponent<Button_StepSetter> ().setInactiveExplicit ();
-					if (tempBool) {
+					if (wasChecked) {
 						dpiSetStep.GetComponent<Button_StepSetter> ().setChecked ();
 					} else {
 						dpiSetStep.GetComponent<Button_StepSetter> ().setUnchecked ();

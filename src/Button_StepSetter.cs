@@ -86,11 +86,11 @@ public class Button_StepSetter : StandardButton
 		isChecked = true;
 		
 		// Every marker except the one named activeBlue is shown.
-		foreach (Transform g in activeMarker) {
-			if (g.name.CompareTo ("activeBlue") == 0)
-				NGUITools.SetActive (g.gameObject, false);
+		foreach (Transform marker in activeMarker) {
+			if (marker.name.CompareTo ("activeBlue") == 0)
+				NGUITools.SetActive (marker.gameObject, false);
 			else
-				NGUITools.SetActive (g.gameObject, true);
+				NGUITools.SetActive (marker.gameObject, true);
 		}
 		
 		transform.FindChild ("Checkbox").FindChild ("activeFrame").GetComponent <UISprite>().color = disabledColor;
@@ -112,11 +112,11 @@ public class Button_StepSetter : StandardButton
 		
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
-					b.SetActiveProfile ();
+					sliderButton.SetActiveProfile ();
 				}
 			}
 		}
@@ -135,11 +135,11 @@ public class Button_StepSetter : StandardButton
 		isDisabled = true;
 		isChecked = true;
 		
-		foreach (Transform g in activeMarker) {
-			if (g.name.CompareTo ("activeBlue") == 0)
-				NGUITools.SetActive (g.gameObject, false);
+		foreach (Transform marker in activeMarker) {
+			if (marker.name.CompareTo ("activeBlue") == 0)
+				NGUITools.SetActive (marker.gameObject, false);
 			else
-				NGUITools.SetActive (g.gameObject, true);
+				NGUITools.SetActive (marker.gameObject, true);
 		}
 		
 		transform.FindChild ("Checkbox").FindChild ("activeFrame").GetComponent <UISprite>().color = disabledColor;
@@ -170,8 +170,8 @@ public class Button_StepSetter : StandardButton
 	{
 		// Cast truncates, e.g. 0.3333 gives 3999; this label sits under Slider, unlike the
 		// SliderLabel in setText.
-		int v = (int)(maxSliderValue * value);
-		transform.FindChild ("Slider").FindChild ("SliderLabel").GetComponent <UILabel>().text = v.ToString ();
+		int sliderValue = (int)(maxSliderValue * value);
+		transform.FindChild ("Slider").FindChild ("SliderLabel").GetComponent <UILabel>().text = sliderValue.ToString ();
 	}
 
 	/// <summary>
@@ -196,11 +196,11 @@ public class Button_StepSetter : StandardButton
 		
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
-					b.SetNormalProfile ();
+					sliderButton.SetNormalProfile ();
 				}
 			}
 		}
@@ -241,11 +241,11 @@ public class Button_StepSetter : StandardButton
 		
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
-					b.SetNormalProfile ();
+					sliderButton.SetNormalProfile ();
 				}
 			}
 		}
@@ -277,11 +277,11 @@ public class Button_StepSetter : StandardButton
 		transform.FindChild ("Checkbox").FindChild ("Background").GetComponent <UISprite>().color = normalBackgroundColor;
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
-					b.SetNormalProfile ();
+					sliderButton.SetNormalProfile ();
 				}
 			}
 		}
@@ -319,11 +319,11 @@ public class Button_StepSetter : StandardButton
 		transform.FindChild ("Checkbox").FindChild ("Background").GetComponent <UISprite>().color = normalBackgroundColor;
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
-					b.SetNormalProfile ();
+					sliderButton.SetNormalProfile ();
 				}
 			}
 		}
@@ -357,10 +357,10 @@ public class Button_StepSetter : StandardButton
 		}
 		// The object name must end in two digits giving the 1-based step, e.g. "Step03" gives
 		// index 2; shorter names or non-digits throw.
-		int pos = name.Length;
-		string sub = name.Substring (pos - 2, 2);
-		// uint, so a suffix of "00" makes s - 1 wrap to uint.MaxValue.
-		uint s = uint.Parse (sub);
+		int nameLength = name.Length;
+		string stepSuffix = name.Substring (nameLength - 2, 2);
+		// uint, so a suffix of "00" makes dpiStep - 1 wrap to uint.MaxValue.
+		uint dpiStep = uint.Parse (stepSuffix);
 		
 		PopUp_Fullscreen_DPISwitcher[] popUps = null;
 		// Every open DPI switcher is updated and told to report the change to the software.
@@ -369,19 +369,19 @@ public class Button_StepSetter : StandardButton
 		{
 			foreach (PopUp_Fullscreen_DPISwitcher popUp in popUps)
 			{
-				popUp.changeDPIEnabled (s - 1, value);
-				popUp.sendActiveDPIToSoftware ( s-1, value);
+				popUp.changeDPIEnabled (dpiStep - 1, value);
+				popUp.sendActiveDPIToSoftware ( dpiStep-1, value);
 			}
 		}
 		
 		if (connectedSliderButtons != null)
 		{
-			foreach (Button_Slider b in connectedSliderButtons)
+			foreach (Button_Slider sliderButton in connectedSliderButtons)
 			{
-				if (b != null)
+				if (sliderButton != null)
 				{
 					// Sliders are shown only while the step is checked.
-					NGUITools.SetActive (b.gameObject, value);
+					NGUITools.SetActive (sliderButton.gameObject, value);
 				}
 			}
 		}

@@ -15,12 +15,12 @@ public class Button_Toggle : StandardButton {
 	public buttonPosition position;
 
 	//MARK: PRIVATE VARIABLES
-	private Container_Toggle_Buttons ctb;
+	private Container_Toggle_Buttons toggleContainer;
 	private UISprite background;
 
 	public override void Awake() {
 		// Requires the container two levels up; DoOnPressInternal uses it without a null check.
-		ctb = transform.parent.parent.GetComponent<Container_Toggle_Buttons> ();
+		toggleContainer = transform.parent.parent.GetComponent<Container_Toggle_Buttons> ();
 		foreach (Transform marker in activeMarker) {
 			if (marker != null) {
 				marker.gameObject.SetActive (false);
@@ -41,7 +41,7 @@ public class Button_Toggle : StandardButton {
 	protected override void DoOnPressInternal() {
 		// The container is told first so that the other toggles can be reset before this one turns
 		// active.
-		ctb.doThisOnClick (transform, true);
+		toggleContainer.doThisOnClick (transform, true);
 		SetActive ();
 		base.DoOnPressInternal ();
 	}

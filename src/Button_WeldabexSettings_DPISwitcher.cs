@@ -37,29 +37,29 @@ public class Button_WeldabexSettings_DPISwitcher : SwarmSettingsButton {
         uint nextToggle = 0;
 
 
-        uint toggle = 0;
-        uint i = 0;
+        uint enabledCount = 0;
+        uint position = 0;
 
         uint desiredToggle = 0;
         // Attention.. dpi = ACTIVE-DPI-SELECTION!!1!!1! (find God-DPI...! in this array order to get DPI VALUE, else you will get the selector index)
         foreach (WeldabexSettingsDPISettings dpi in weldabexSettingsGetter.getDPIValues()) {
-            i++;
+            position++;
             if (dpi.dpiSetting == true) {
-                toggle++;
+                enabledCount++;
             }
             // Recomputed on every pass though it does not change inside the loop.
             desiredToggle = (uint)currentToggle;
             if (desiredToggle == 0) {
                 desiredToggle = 1;
             }
-            if (toggle == desiredToggle) {
-                nextToggle = toggle;
-                // i is the 1-based list position, so i-1 indexes the same entry; for example with
-                // entries enabled,disabled,enabled and toggle 2, i is 3 and the third value is
-                // shown.
-                changeText(weldabexSettingsGetter.getDPIValues()[(int)i-1].dpiValue.ToString());
+            if (enabledCount == desiredToggle) {
+                nextToggle = enabledCount;
+                // position is the 1-based list position, so position-1 indexes the same entry; for
+                // example with entries enabled,disabled,enabled and toggle 2, position is 3 and the
+                // third value is shown.
+                changeText(weldabexSettingsGetter.getDPIValues()[(int)position-1].dpiValue.ToString());
                 if (weldabexSettingsSetter != null) {
-                    weldabexSettingsSetter.setDPIActiveSelector(i);
+                    weldabexSettingsSetter.setDPIActiveSelector(position);
                 }
                 
                 break;
@@ -96,8 +96,8 @@ public class Button_WeldabexSettings_DPISwitcher : SwarmSettingsButton {
             uint nextToggle = 0;
 
 
-            uint toggle = 0;
-            uint i = 0;
+            uint enabledCount = 0;
+            uint position = 0;
 
             uint desiredToggle = 0;
             // The active DPI button is a 1-based list position; 0 is treated as 1.
@@ -106,14 +106,14 @@ public class Button_WeldabexSettings_DPISwitcher : SwarmSettingsButton {
                 desiredToggle = 1;
             }
             foreach (WeldabexSettingsDPISettings dpi in weldabexSettingsGetter.getDPIValues()) {
-                i++;
+                position++;
                 if (dpi.dpiSetting == true) {
-                    toggle++;
+                    enabledCount++;
                 }
                 // Maps the list position back to its count among enabled entries, the reverse of
                 // the press handler.
-                if (i == desiredToggle) {
-                    nextToggle = toggle;
+                if (position == desiredToggle) {
+                    nextToggle = enabledCount;
                 }
             }
             switchMultiToggleManual(nextToggle);

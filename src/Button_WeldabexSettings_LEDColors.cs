@@ -28,14 +28,12 @@ public class Button_WeldabexSettings_LEDColors : SwarmSettingsButton {
         // is used as hex directly, and any other input is ignored.
         if (buttonIDorColorCode.ToLower().Contains("color_picker") == true) {
             if (ambientSprite != null) {
-                Color newColor = HexToColor(FindObjectOfType<ManagerWeldabexSettings>().colorCodes.getColorCodeOfColorPicker(buttonIDorColorCode));
-                ambientSprite.color = newColor;
+                ambientSprite.color = HexToColor(FindObjectOfType<ManagerWeldabexSettings>().colorCodes.getColorCodeOfColorPicker(buttonIDorColorCode));
             }
         }
         else if (buttonIDorColorCode.ToLower().Contains("color_picker") == false && buttonIDorColorCode.Length == 6) {
             if (ambientSprite != null) {
-                Color newColor = HexToColor(buttonIDorColorCode);
-                ambientSprite.color = newColor;
+                ambientSprite.color = HexToColor(buttonIDorColorCode);
             }
         }
     }
@@ -43,14 +41,12 @@ public class Button_WeldabexSettings_LEDColors : SwarmSettingsButton {
     public void setEventButtonColor(string buttonIDorColorCode) {
         if (buttonIDorColorCode.ToLower().Contains("color_picker") == true) {
             if (eventSprite != null) {
-                Color newColor = HexToColor(FindObjectOfType<ManagerWeldabexSettings>().colorCodes.getColorCodeOfColorPicker(buttonIDorColorCode));
-                eventSprite.color = newColor;
+                eventSprite.color = HexToColor(FindObjectOfType<ManagerWeldabexSettings>().colorCodes.getColorCodeOfColorPicker(buttonIDorColorCode));
             }
         }
         else if (buttonIDorColorCode.ToLower().Contains("color_picker") == false && buttonIDorColorCode.Length == 6) {
             if (eventSprite != null) {
-                Color newColor = HexToColor(buttonIDorColorCode);
-                eventSprite.color = newColor;
+                eventSprite.color = HexToColor(buttonIDorColorCode);
             }
         }
         

@@ -46,13 +46,11 @@ public class Button_WeldabexSettings_LEDOnOff : SwarmSettingsButton {
 
 
         
-        bool _false = false;
-        bool _true = true;
         // Start sets "LED off" but presses write "LED Off" and "LED On".
-        if (currentState == _false) {
+        if (currentState == false) {
             buttonLabel.text = "LED Off";
         }
-        else if (currentState == _true) {
+        else if (currentState == true) {
             buttonLabel.text = "LED On";
         }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Button_Weldabex_Toggle : StandardButton
 {
 	
-	private Container_Weldabex_Toggle_Buttons cntb;
+	private Container_Weldabex_Toggle_Buttons toggleContainer;
 	public Transform[] activeMarker;
 	public Color activeColor;
 	public Color normalColor;
@@ -25,8 +25,9 @@ public class Button_Weldabex_Toggle : StandardButton
 	public override void Start ()
 	{
 		try {
-		// The catch only logs, so a broken hierarchy leaves cntb null and a later press throws.
-		cntb = transform.parent.parent.GetComponent<Container_Weldabex_Toggle_Buttons> ();
+		// The catch only logs, so a broken hierarchy leaves toggleContainer null and a later press
+		// throws.
+		toggleContainer = transform.parent.parent.GetComponent<Container_Weldabex_Toggle_Buttons> ();
 		} catch (System.Exception e)
 		{
 			if (Debug.isDebugBuild)
@@ -35,9 +36,9 @@ public class Button_Weldabex_Toggle : StandardButton
 			}
 		}
 		// Markers start hidden; null entries in the array are skipped.
-		foreach (Transform g in activeMarker) {
-			if (g) {
-				g.gameObject.SetActive(false);
+		foreach (Transform marker in activeMarker) {
+			if (marker) {
+				marker.gameObject.SetActive(false);
 			} 
 		}
 		base.Start ();
@@ -47,7 +48,7 @@ public class Button_Weldabex_Toggle : StandardButton
 	protected override void DoOnPressInternal ()
 	{
 			// The container deactivates siblings first so that only this button ends up active.
-			cntb.doThisOnClick (transform.parent);
+			toggleContainer.doThisOnClick (transform.parent);
 
 		// Expects a child named PopUpLabel four levels up; shows the label text wrapped as "- text
 		// -".
@@ -63,11 +64,11 @@ public class Button_Weldabex_Toggle : StandardButton
 	/// </summary>
 	protected override void setAdditionalActiveDesign ()
 	{
-		UILabel text = null;
-		text = transform.parent.GetComponent<UILabel> ();
-		if (text)
+		UILabel label = null;
+		label = transform.parent.GetComponent<UILabel> ();
+		if (label)
 		{
-			text.color = activeColor;
+			label.color = activeColor;
 		}
 		
 		foreach (Transform marker in activeMarker) {
@@ -80,12 +81,12 @@ public class Button_Weldabex_Toggle : StandardButton
 	
 	protected override void setAdditionalInactiveDesign ()
 	{
-		UILabel text = null;
-		text = transform.parent.GetComponent<UILabel> ();
+		UILabel label = null;
+		label = transform.parent.GetComponent<UILabel> ();
 		
-		if (text)
+		if (label)
 		{
-			text.color = normalColor;
+			label.color = normalColor;
 		}
 
 		foreach (Transform marker in activeMarker) {
@@ -102,11 +103,11 @@ public class Button_Weldabex_Toggle : StandardButton
 	public void setDisabled()
 	{
 		isDisabled = true;
-		UILabel text = null;
-		text = transform.parent.GetComponent<UILabel> ();
-		if (text)
+		UILabel label = null;
+		label = transform.parent.GetComponent<UILabel> ();
+		if (label)
 		{
-			text.color = disabledColor;
+			label.color = disabledColor;
 		}
 		if (deactivatedBackground != null)
 		{

@@ -31,19 +31,19 @@ public class Container_Toggle_Buttons : MonoBehaviour {
 
             if(containerCount == 1) {
 
-                Transform Toggle_Button = null;
+                Transform toggleButtonTransform = null;
 
-                Toggle_Button = container.FindChild("Toggle_Button");
+                toggleButtonTransform = container.FindChild("Toggle_Button");
 
-                if(Toggle_Button != null) {
+                if(toggleButtonTransform != null) {
 
-                    Button_Toggle Button_Toggle = null;
+                    Button_Toggle toggleButton = null;
 
-                    Button_Toggle = Toggle_Button.GetComponent<Button_Toggle>();
+                    toggleButton = toggleButtonTransform.GetComponent<Button_Toggle>();
 
-                    if(Button_Toggle != null) {
+                    if(toggleButton != null) {
 
-                        Button_Toggle.SetActive();
+                        toggleButton.SetActive();
 
                     }
 
@@ -79,45 +79,45 @@ public class Container_Toggle_Buttons : MonoBehaviour {
     /// Containers are matched by name against the clicked button's parent, so duplicate container
     /// names would all become active.
     /// </summary>
-    public void doThisOnClick(Transform tb, bool sendProfileCommand) {
+    public void doThisOnClick(Transform clickedButton, bool sendProfileCommand) {
 
         foreach (Transform container in transform) {
 
-            if(container.name.CompareTo(tb.parent.name) != 0) {
+            if(container.name.CompareTo(clickedButton.parent.name) != 0) {
 
-                Transform Toggle_Button = null;
+                Transform toggleButtonTransform = null;
 
-                Toggle_Button = container.FindChild("Toggle_Button");
+                toggleButtonTransform = container.FindChild("Toggle_Button");
 
-                if(Toggle_Button != null) {
+                if(toggleButtonTransform != null) {
 
-                    Button_Toggle Button_Toggle = null;
+                    Button_Toggle toggleButton = null;
 
-                    Button_Toggle = Toggle_Button.GetComponent<Button_Toggle>();
+                    toggleButton = toggleButtonTransform.GetComponent<Button_Toggle>();
 
-                    if(Button_Toggle != null) {
+                    if(toggleButton != null) {
 
-                        Button_Toggle.SetInactive();
+                        toggleButton.SetInactive();
 
                     }
 
                 }
 
-            } else if (container.name.CompareTo(tb.parent.name) == 0) {
+            } else if (container.name.CompareTo(clickedButton.parent.name) == 0) {
 
-                Transform Toggle_Button = null;
+                Transform toggleButtonTransform = null;
 
-                Toggle_Button = container.FindChild("Toggle_Button");
+                toggleButtonTransform = container.FindChild("Toggle_Button");
 
-                if(Toggle_Button != null) {
+                if(toggleButtonTransform != null) {
 
-                    Button_Toggle Button_Toggle = null;
+                    Button_Toggle toggleButton = null;
 
-                    Button_Toggle = Toggle_Button.GetComponent<Button_Toggle>();
+                    toggleButton = toggleButtonTransform.GetComponent<Button_Toggle>();
 
-                    if(Button_Toggle != null) {
+                    if(toggleButton != null) {
 
-                        Button_Toggle.SetActive();
+                        toggleButton.SetActive();
 
                     }
 
@@ -129,22 +129,22 @@ public class Container_Toggle_Buttons : MonoBehaviour {
 
                     // The tab marker is zero-based while profiles sent out are one-based, so
                     // marker 0 selects profile 1.
-                    uint selectedProfile = (uint)tb.GetComponent<EffectScrollViewSwipe>().tabMarker;
+                    uint selectedProfile = (uint)clickedButton.GetComponent<EffectScrollViewSwipe>().tabMarker;
 
                     if(sendProfileCommand) {
 
                         // Throws if no settings setter has been found yet.
                         weldabexSettingsSetter.setCurrentProfile(selectedProfile + 1);
 
-                        loadingIndicator[] loadingIndicator = FindObjectsOfType<loadingIndicator>();
+                        loadingIndicator[] loadingIndicators = FindObjectsOfType<loadingIndicator>();
 
-                        foreach (loadingIndicator loadingScreenIndicator in loadingIndicator) {
+                        foreach (loadingIndicator loadingScreenIndicator in loadingIndicators) {
 
                             // Every loading indicator in the scene is told, passing this
                             // container's layer so it can pick its orientation.
                             loadingScreenIndicator.showLoadingScreen(gameObject.layer, selectedProfile + 1);
 
-                        } // foreach (loadingIndicator loadingScreenIndicator in loadingIndicator) end
+                        } // foreach (loadingIndicator loadingScreenIndicator in loadingIndicators) end
 
                     }
 
@@ -174,21 +174,21 @@ public class Container_Toggle_Buttons : MonoBehaviour {
 
         foreach (Transform container in transform) {
 
-            Transform Toggle_Button = null;
+            Transform toggleButtonTransform = null;
 
-            Toggle_Button = container.FindChild("Toggle_Button");
+            toggleButtonTransform = container.FindChild("Toggle_Button");
 
-            if(Toggle_Button != null) {
+            if(toggleButtonTransform != null) {
 
-                Button_Toggle Button_Toggle = null;
+                Button_Toggle toggleButton = null;
 
-                Button_Toggle = Toggle_Button.GetComponent<Button_Toggle>();
+                toggleButton = toggleButtonTransform.GetComponent<Button_Toggle>();
 
-                if(Button_Toggle != null) {
+                if(toggleButton != null) {
 
-                    if(Button_Toggle.getButtonID().CompareTo(id) == 0) {
+                    if(toggleButton.getButtonID().CompareTo(id) == 0) {
 
-                        Button_Toggle.SetActive();
+                        toggleButton.SetActive();
 
                         EffectScrollViewSwipe effectScrollViewSwipe = null;
 
@@ -204,7 +204,7 @@ public class Container_Toggle_Buttons : MonoBehaviour {
 
                     } else {
 
-                        Button_Toggle.SetInactive();
+                        toggleButton.SetInactive();
 
                     }
 

@@ -23,7 +23,7 @@ public class Container_Weldabex_Toggle_Buttons : MonoBehaviour
 	void Awake ()
 	{
 		// Activating the start button in Awake sets the initial state before any Start runs.
-		if ((bool)startButton) {
+		if (startButton) {
 			startButton.SetActive ();
 			if(popUpLabel != null)
 			{
@@ -36,45 +36,45 @@ public class Container_Weldabex_Toggle_Buttons : MonoBehaviour
 	{
 	}
 
-	public void doThisOnClick (Transform tb)
+	public void doThisOnClick (Transform clickedChild)
 	{
-		// cnt counts direct children, so selectedButton is the child index of the clicked one.
-		int cnt = 0;
-		foreach (Transform g in transform) {
+		// index counts direct children, so selectedButton is the child index of the clicked one.
+		int index = 0;
+		foreach (Transform child in transform) {
 			
 			
 			// Each child needs a "Toggle_Button" child, or FindChild returns null and this throws.
-			if ((tb != g))
-				g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetInactive ();
+			if ((clickedChild != child))
+				child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetInactive ();
 			else
 				
 			{	
-				g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetActive ();
-				selectedButton = cnt;
+				child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetActive ();
+				selectedButton = index;
 				if (buttonContainerToggleDifferentOrientation) {
 					
-					buttonContainerToggleDifferentOrientation.setToggleButtonActive (g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().getButtonID ());
+					buttonContainerToggleDifferentOrientation.setToggleButtonActive (child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().getButtonID ());
 				}
 			}
 			
-			cnt += 1;
+			index += 1;
 		}
 	}
 
 	public void setToggleButtonActive (string id)
 	{
-		int cnt = 0;
+		int index = 0;
 		// Walks two levels deep, so the index counts grandchildren across all groups.
-		foreach (Transform gg in transform) {
-			foreach (Transform g in gg) {
+		foreach (Transform buttonGroup in transform) {
+			foreach (Transform child in buttonGroup) {
 				// Ids are compared ordinally; every button matching id is activated.
-				if (g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().getButtonID ().CompareTo (id) != 0)
-					g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetInactive ();
+				if (child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().getButtonID ().CompareTo (id) != 0)
+					child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetInactive ();
 				else {
-					selectedButton = cnt;
-					g.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetActive ();
+					selectedButton = index;
+					child.FindChild ("Toggle_Button").GetComponent <Button_Weldabex_Toggle> ().SetActive ();
 				}
-				cnt += 1;
+				index += 1;
 			}
 		}
 	}
@@ -86,21 +86,21 @@ public class Container_Weldabex_Toggle_Buttons : MonoBehaviour
 	public void OnClickStandard ()
 	{
 		isStandard = true;
-		int cnt = 0;
-		foreach (Transform g in transform)
+		int index = 0;
+		foreach (Transform child in transform)
 		{
-			UILabel text = null;
-			text = g.GetComponent<UILabel>();
-			if (text != null && topButtons != null)	
+			UILabel label = null;
+			label = child.GetComponent<UILabel>();
+			if (label != null && topButtons != null)	
 			{
-				text.text = topButtons[cnt].topButtonName;
-				if(selectedButton == cnt)
+				label.text = topButtons[index].topButtonName;
+				if(selectedButton == index)
 				{
-					popUpLabel.text = topButtons[cnt].topButtonName;
+					popUpLabel.text = topButtons[index].topButtonName;
 				}
 			}
 			
-			cnt +=1;
+			index +=1;
 		}
 	}
 
@@ -111,21 +111,21 @@ public class Container_Weldabex_Toggle_Buttons : MonoBehaviour
 	public void OnClickEasyShift ()
 	{
 		isStandard = false;
-		int cnt = 0;
-		foreach (Transform g in transform)
+		int index = 0;
+		foreach (Transform child in transform)
 		{
-			UILabel text = null;
-			text = g.GetComponent<UILabel>();
-			if (text != null && topButtons != null)	
+			UILabel label = null;
+			label = child.GetComponent<UILabel>();
+			if (label != null && topButtons != null)	
 			{
-				text.text = topButtonsEasyShift[cnt].topButtonName;
-				if(selectedButton == cnt)
+				label.text = topButtonsEasyShift[index].topButtonName;
+				if(selectedButton == index)
 				{
-					popUpLabel.text = topButtonsEasyShift[cnt].topButtonName;
+					popUpLabel.text = topButtonsEasyShift[index].topButtonName;
 				}
 			}
 			
-			cnt +=1;
+			index +=1;
 		}
 	}
 }

@@ -10,22 +10,22 @@ public class CountLabelText : MonoBehaviour
 		ListLabelText (transform);
 	}
 	
-	private void ListLabelText (Transform a)
+	private void ListLabelText (Transform parent)
 		
 	{
-		foreach (Transform t in a) {
+		foreach (Transform child in parent) {
 			UILabel label = null;
-			label = t.GetComponent <UILabel> ();		
+			label = child.GetComponent <UILabel> ();		
 			if (label != null)
 			{
 				if (Debug.isDebugBuild)
 				{
-					Debug.LogWarning ("LABEL: " + t.name + "\t\t\t\t TEXT: \t" + label.text);
+					Debug.LogWarning ("LABEL: " + child.name + "\t\t\t\t TEXT: \t" + label.text);
 				}
 			}
 			
 			// Recursion covers the whole subtree, depth-first, in child order.
-			ListLabelText (t);
+			ListLabelText (child);
 		}
 		
 	}

@@ -42,28 +42,25 @@ public class DependencyButton : StandardButton
 		if (this.isActivated)
 		{
 			this.SetInactive();
-			DependencyButton[] array = this.dependencyButtonsSameBehaviour;
 			// Both arrays must be non-null with no null entries, or these loops throw; empty
 			// arrays are fine.
-			for (int i = 0; i < array.Length; i++)
+			foreach (DependencyButton sameButton in this.dependencyButtonsSameBehaviour)
 			{
-				array[i].SetInactive();
+				sameButton.SetInactive();
 			}
 		}
 		else
 		{
 			this.SetActive();
-			DependencyButton[] array = this.dependencyButtonsSameBehaviour;
-			for (int i = 0; i < array.Length; i++)
+			foreach (DependencyButton sameButton in this.dependencyButtonsSameBehaviour)
 			{
-				array[i].SetActive();
+				sameButton.SetActive();
 			}
 			// Runs after the same-behaviour loop, so a button listed in both groups ends up
 			// inactive.
-			DependencyButton[] array2 = this.dependencyButtonsContrastBehaviour;
-			for (int i = 0; i < array2.Length; i++)
+			foreach (DependencyButton contrastButton in this.dependencyButtonsContrastBehaviour)
 			{
-				array2[i].SetInactive();
+				contrastButton.SetInactive();
 			}
 		}
 	}

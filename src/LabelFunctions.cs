@@ -6,7 +6,7 @@ public class LabelFunctions : MonoBehaviour
 
     private void Start()
     {
-        this.thisLabel = ((Component) this.transform).GetComponent<UILabel>();
+        this.thisLabel = this.transform.GetComponent<UILabel>();
     }
 
     /// <summary>

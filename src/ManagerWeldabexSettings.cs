@@ -59,9 +59,9 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 		// overwrites this through refreshEverything.
 		Button_WeldabexSettings_LEDColors[] allLEDColors = FindObjectsOfType<Button_WeldabexSettings_LEDColors>();
 
-		foreach(Button_WeldabexSettings_LEDColors colorLabel in allLEDColors){
-			colorLabel.setAmbientButtonColor("color_picker_100");
-			colorLabel.setEventButtonColor("color_picker_100");
+		foreach(Button_WeldabexSettings_LEDColors ledColorButton in allLEDColors){
+			ledColorButton.setAmbientButtonColor("color_picker_100");
+			ledColorButton.setEventButtonColor("color_picker_100");
 		}
 		
 	}
@@ -174,25 +174,25 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 		}
 		List<ActiveServer> servers = SwarmApp_NetworkManager.instance.getAvailableServer();
 		foreach(button_connection_server template in hostEntryTemplates){
-			Transform list = template.transform.parent;
-			foreach(Transform entry in list){
+			Transform hostList = template.transform.parent;
+			foreach(Transform entry in hostList){
 				if(entry != template.transform && !servers.Exists(server => server.serverID == entry.name)){
 					Destroy(entry.gameObject);
 				}
 			}
 			// a server added by address has no id until it answers
 			foreach(ActiveServer server in servers.FindAll(server => server.serverID.Length > 0)){
-				Transform found = list.FindChild(server.serverID);
+				Transform found = hostList.FindChild(server.serverID);
 				button_connection_server entry = (found != null) ? found.GetComponent<button_connection_server>() : Instantiate(template);
 				if(found == null){
 					entry.name = entry.serverID = server.serverID;
-					entry.transform.SetParent(list, false);
+					entry.transform.SetParent(hostList, false);
 					entry.gameObject.SetActive(true);
 				}
 				entry.Name.text = getFormattedText(server.serverName);
 				entry.IP.text = server.serverIPasString;
 			}
-			list.GetComponent<UIGrid>().repositionNow = true;
+			hostList.GetComponent<UIGrid>().repositionNow = true;
 		}
 	}
 
@@ -332,9 +332,9 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 
 					Button_WeldabexSettings_LEDColors[] allLEDColors = FindObjectsOfType<Button_WeldabexSettings_LEDColors>();
 					
-					foreach(Button_WeldabexSettings_LEDColors colorLabel in allLEDColors){
-						colorLabel.setAmbientButtonColor(ambientColorIDFormatted);
-						colorLabel.setEventButtonColor(eventColorIDFormatted);
+					foreach(Button_WeldabexSettings_LEDColors ledColorButton in allLEDColors){
+						ledColorButton.setAmbientButtonColor(ambientColorIDFormatted);
+						ledColorButton.setEventButtonColor(eventColorIDFormatted);
 					}
 
 				}
@@ -418,9 +418,9 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 
 					Button_WeldabexSettings_LEDColors[] allLEDColors = FindObjectsOfType<Button_WeldabexSettings_LEDColors>();
 					
-					foreach(Button_WeldabexSettings_LEDColors colorLabel in allLEDColors){
-						colorLabel.setAmbientButtonColor(ambientColorIDFormatted);
-						colorLabel.setEventButtonColor(eventColorIDFormatted);
+					foreach(Button_WeldabexSettings_LEDColors ledColorButton in allLEDColors){
+						ledColorButton.setAmbientButtonColor(ambientColorIDFormatted);
+						ledColorButton.setEventButtonColor(eventColorIDFormatted);
 					}
 				}
 			}
@@ -519,8 +519,6 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					//--------------------------------------------------------------
 					#region REFRESH BUTTON VIEW
 					//--------------------------------------------------------------
-					int tabulatorInSceneTopButtons = 0;
-					
 					List <WeldabexSettingsTopButtons> topViewButtonsToSet;
 					List <WeldabexSettingsTopButtonsEasyShift> topViewButtonsEasyShiftToSet;
 					
@@ -566,8 +564,6 @@ public class ManagerWeldabexSettings : MonoBehaviour {
                     //--------------------------------------------------------------
                     #region REFRESH BUTTON VIEW
                     //--------------------------------------------------------------
-                    int tabulatorInSceneTopButtons = 0;
-
                     List <WeldabexSettingsTopButtons> topViewButtonsToSet;
                     List <WeldabexSettingsTopButtonsEasyShift> topViewButtonsEasyShiftToSet;
 
@@ -721,9 +717,9 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					
 					Button_WeldabexSettings_LEDColors[] allLEDColors = FindObjectsOfType<Button_WeldabexSettings_LEDColors>();
 					
-					foreach(Button_WeldabexSettings_LEDColors colorLabel in allLEDColors){
-						colorLabel.setAmbientButtonColor(ambientColorIDFormatted);
-						colorLabel.setEventButtonColor(eventColorIDFormatted);
+					foreach(Button_WeldabexSettings_LEDColors ledColorButton in allLEDColors){
+						ledColorButton.setAmbientButtonColor(ambientColorIDFormatted);
+						ledColorButton.setEventButtonColor(eventColorIDFormatted);
 					}
 				}
 			}
@@ -767,9 +763,9 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					
 					Button_WeldabexSettings_LEDColors[] allLEDColors = FindObjectsOfType<Button_WeldabexSettings_LEDColors>();
 					
-					foreach(Button_WeldabexSettings_LEDColors colorLabel in allLEDColors){
-						colorLabel.setAmbientButtonColor(ambientColorIDFormatted);
-						colorLabel.setEventButtonColor(eventColorIDFormatted);
+					foreach(Button_WeldabexSettings_LEDColors ledColorButton in allLEDColors){
+						ledColorButton.setAmbientButtonColor(ambientColorIDFormatted);
+						ledColorButton.setEventButtonColor(eventColorIDFormatted);
 					}
 				}
 			}
@@ -1066,7 +1062,6 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 	/// </summary>
 	public static string getFormattedText(string serverName) {
 		string formattedDeviceName = new string(serverName.ToCharArray());
-		Byte[] bytes = Encoding.UTF8.GetBytes(formattedDeviceName);
 		formattedDeviceName = DecodeFromUtf8(formattedDeviceName);
 		// Unescaping runs after the byte decode, so backslash sequences such as "\n" become real
 		// characters; a name with a backslash that starts none stays as it is.

@@ -147,19 +147,19 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
 			if (sliderTransform != null)
 			{
 				// Set the progress bar position based on the saved values:
-				float temp = 0f;
+				float normalizedDPI = 0f;
 				// For example, 6000 DPI gives 0.5, and 0 DPI is raised to the floor below.
-				temp = (float)(weldabexSettingsGetter.getDPIValues()[buttonNumber].dpiValue) / (float)(maxDPI);
+				normalizedDPI = (float)(weldabexSettingsGetter.getDPIValues()[buttonNumber].dpiValue) / (float)(maxDPI);
 				// to fix the visual bug when the progress bar looks vuelto
-				if(temp < minNormalizedDPI){
-					temp = minNormalizedDPI;
+				if(normalizedDPI < minNormalizedDPI){
+					normalizedDPI = minNormalizedDPI;
 				}
 
 				UISlider slider = null;
 				slider = sliderTransform.GetComponent<UISlider>();
 
 				if(slider != null){
-					slider.value = temp;
+					slider.value = normalizedDPI;
 				}
 
 				// Set the preset DPI value (next to progress bar) with saved values
@@ -354,12 +354,12 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
             if (sliderTransform != null)
             {
                 // Set the progress bar position based on the saved values:
-                float temp = 0f;
-                temp = (float)(onStartSavedValues[buttonNumber].dpiValue) / (float)(maxDPI);
+                float normalizedDPI = 0f;
+                normalizedDPI = (float)(onStartSavedValues[buttonNumber].dpiValue) / (float)(maxDPI);
                 // to fix the visual bug when the progress bar looks vuelto
-                if (temp < minNormalizedDPI)
+                if (normalizedDPI < minNormalizedDPI)
                 {
-                    temp = minNormalizedDPI;
+                    normalizedDPI = minNormalizedDPI;
                 }
 
                 UISlider slider = null;
@@ -367,7 +367,7 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
 
                 if (slider != null)
                 {
-                    slider.value = temp;
+                    slider.value = normalizedDPI;
                 }
 
                 // Set the preset DPI value (next to progress bar) with saved values
@@ -530,25 +530,25 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
 	}
 
 	/// <summary>
-	/// Changes only the local copy. component is 0-based and is not range checked.
+	/// Changes only the local copy. presetIndex is 0-based and is not range checked.
 	/// </summary>
-	public void changeDPIEnabled(uint component, bool value)
+	public void changeDPIEnabled(uint presetIndex, bool value)
 	{
 		if(savedValues != null && savedValues.Count != 0){
-			savedValues[(int)component].dpiSetting = value;
+			savedValues[(int)presetIndex].dpiSetting = value;
 		}
 	}
 
 	/// <summary>
 	/// The step button text is updated even when savedValues is empty.
 	/// </summary>
-	public void changeDPIValue(uint component, uint value)
+	public void changeDPIValue(uint presetIndex, uint value)
 	{
 		if(savedValues != null && savedValues.Count != 0){
-			savedValues[(int)component].dpiValue = value;
+			savedValues[(int)presetIndex].dpiValue = value;
 		}
 
-		(dpiSetStepsButtons[(int)component]).GetComponent<Button_StepSetter>().setText(""+value);
+		(dpiSetStepsButtons[(int)presetIndex]).GetComponent<Button_StepSetter>().setText(""+value);
 	}
 
 	public void saveValues()
@@ -616,7 +616,7 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
 	/// </summary>
 	public void sendActiveDPIToSoftware(uint selector, bool value)
 	{
-		weldabexSettingsSetter.setDPIProfileActiveOrInactive(selector + (uint)1, value);
+		weldabexSettingsSetter.setDPIProfileActiveOrInactive(selector + 1, value);
 
 		if (weldabexSettingsGetter.getCurrentProfile() != 0)
 		{
@@ -624,11 +624,11 @@ public class PopUp_Fullscreen_DPISwitcher : StandardPopUp
 	}
 
 	/// <summary>
-	/// component 0 is sent as step 1.
+	/// presetIndex 0 is sent as step 1.
 	/// </summary>
-	public void sendSliderValueToSoftware(uint component, uint value)
+	public void sendSliderValueToSoftware(uint presetIndex, uint value)
 	{
-		weldabexSettingsSetter.setDPISteps(component + (uint)1, value);
+		weldabexSettingsSetter.setDPISteps(presetIndex + 1, value);
 	}
 
 	/// <summary>

@@ -196,7 +196,7 @@ public class PopUp_Handler : MonoBehaviour {
 	 * Others who have created certain functionalities manually will face depth errors. */
 	private int AdjustDepthToChildren(Transform transformParent) {
 		// Returns the number of descendants visited, counting recursively down the whole subtree.
-		int Counter = 0;
+		int descendantCount = 0;
 		UISprite spriteParent;
 		if (null != (spriteParent = transformParent.GetComponent<UISprite>())){
 			spriteParent.depth--;
@@ -209,10 +209,10 @@ public class PopUp_Handler : MonoBehaviour {
 			if (null != (spriteChild = transformParent.GetComponent<UISprite>())){
 				spriteChild.depth--;
 			}
-			Counter += 1;
-			Counter = Counter + AdjustDepthToChildren(child);    
+			descendantCount += 1;
+			descendantCount = descendantCount + AdjustDepthToChildren(child);    
 		}
-		return Counter;
+		return descendantCount;
 	}
 	#endregion Page Utility Functions
 

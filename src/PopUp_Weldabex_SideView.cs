@@ -85,24 +85,24 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 		NGUITools.SetActive(containerButtons_2by1_enabled, true);
 		NGUITools.SetActive(containerButtons_4by1_disabled, true);
 
-		foreach(Transform transf in containerButtons_1by1_disabled.transform)
+		foreach(Transform child in containerButtons_1by1_disabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 
-		foreach(Transform transf in containerButtons_1by1_enabled.transform)
+		foreach(Transform child in containerButtons_1by1_enabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 
-		foreach(Transform transf in containerButtons_2by1_enabled.transform)
+		foreach(Transform child in containerButtons_2by1_enabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 
-		foreach(Transform transf in containerButtons_4by1_disabled.transform)
+		foreach(Transform child in containerButtons_4by1_disabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 
 
@@ -123,8 +123,6 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 	/// </summary>
 	private bool setupDrawableWeldabexButtons()
 	{
-		bool retVal = false;
-
 		if (drawableWeldabexButtons == null)
 		{
 			return false;
@@ -144,61 +142,59 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 		{
 			if (isStandard)
 			{
-				string tempButton = listSideButtons[i].sideButtonName;
-				int tempLength = listSideButtons[i].sideButtonLength;
+				string buttonName = listSideButtons[i].sideButtonName;
+				int buttonLength = listSideButtons[i].sideButtonLength;
 				
-				if (tempButton.CompareTo(string.Empty) == 0 || tempButton.Length == 0)
+				if (buttonName.CompareTo(string.Empty) == 0 || buttonName.Length == 0)
 				{
-					tempButton = (i+1).ToString();
+					buttonName = (i+1).ToString();
 				}
 				
-				if (tempLength == 0)
+				if (buttonLength == 0)
 				{
-					tempLength = -1;
+					buttonLength = -1;
 				}
 				
-				if (tempLength == -1)
+				if (buttonLength == -1)
 				{
 					drawableWeldabexButtons[i].Button = "Blank";
 				}
 				else
 				{
-					drawableWeldabexButtons[i].Button = tempButton;
+					drawableWeldabexButtons[i].Button = buttonName;
 				}
 				
-				drawableWeldabexButtons[i].length = tempLength;
+				drawableWeldabexButtons[i].length = buttonLength;
 			}
 			else
 			{
-				string tempButton = listSideButtonsEasyShift[i].sideButtonName;
-				int tempLength = listSideButtonsEasyShift[i].sideButtonLength;
+				string buttonName = listSideButtonsEasyShift[i].sideButtonName;
+				int buttonLength = listSideButtonsEasyShift[i].sideButtonLength;
 				
-				if (tempButton.CompareTo(string.Empty) == 0 || tempButton.Length == 0)
+				if (buttonName.CompareTo(string.Empty) == 0 || buttonName.Length == 0)
 				{
-					tempButton = (i+1).ToString();
+					buttonName = (i+1).ToString();
 				}
 				
-				if (tempLength == 0)
+				if (buttonLength == 0)
 				{
-					tempLength = -1;
+					buttonLength = -1;
 				}
 				
-				if (tempLength == -1)
+				if (buttonLength == -1)
 				{
 					drawableWeldabexButtons[i].Button = "Blank";
 				}
 				else
 				{
-					drawableWeldabexButtons[i].Button = tempButton;
+					drawableWeldabexButtons[i].Button = buttonName;
 				}
 				
-				drawableWeldabexButtons[i].length = tempLength;
+				drawableWeldabexButtons[i].length = buttonLength;
 			}
 		}
 
-		retVal = true;
-
-		return retVal;
+		return true;
 	}
 	
     /// <summary>
@@ -226,24 +222,24 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 			return;
 		}
 
-		foreach(Transform transf in containerButtons_1by1_disabled.transform)
+		foreach(Transform child in containerButtons_1by1_disabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 		
-		foreach(Transform transf in containerButtons_1by1_enabled.transform)
+		foreach(Transform child in containerButtons_1by1_enabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 		
-		foreach(Transform transf in containerButtons_2by1_enabled.transform)
+		foreach(Transform child in containerButtons_2by1_enabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 		
-		foreach(Transform transf in containerButtons_4by1_disabled.transform)
+		foreach(Transform child in containerButtons_4by1_disabled.transform)
 		{
-			NGUITools.SetActive(transf.gameObject, false);
+			NGUITools.SetActive(child.gameObject, false);
 		}
 
 
@@ -305,18 +301,18 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 				toggleButton.activeColor = toggleButton.disabledColor;
 			}
 
-			string tempII = drawableWeldabexButtons[i].Button;
+			string buttonText = drawableWeldabexButtons[i].Button;
 
-			tempII = DecodeFromUtf8(tempII);
+			buttonText = DecodeFromUtf8(buttonText);
 
-			try { tempII = System.Text.RegularExpressions.Regex.Unescape(tempII); } catch (System.ArgumentException) { }
+			try { buttonText = System.Text.RegularExpressions.Regex.Unescape(buttonText); } catch (System.ArgumentException) { }
 
-			instButton.transform.GetComponent<UILabel>().text = tempII;
+			instButton.transform.GetComponent<UILabel>().text = buttonText;
 
 			// enable label at start
 			if(i == 0){
 				instButton.transform.FindChild("Toggle_Button").GetComponent<Button_Weldabex_Toggle>().SetActive();
-				label.GetComponent<UILabel>().text = "- " + tempII + " -";
+				label.GetComponent<UILabel>().text = "- " + buttonText + " -";
 			}
 
 			// Cells 0-3 form row 0, 4-7 row 1 and 8-11 row 2. Rows go downward, hence the negative
@@ -335,24 +331,24 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 				countY = 2;
 			}
 
-			float tempX = countX % 4 * ((float)containerOneButtonWidth);
-			float tempY =  -1 * countY * containerRowHeight;
+			float positionX = countX % 4 * ((float)containerOneButtonWidth);
+			float positionY =  -1 * countY * containerRowHeight;
 			instButton.setWidth(width);
-			instButton.setLocalPosition(tempX, tempY, 0, 0);
+			instButton.setLocalPosition(positionX, positionY, 0, 0);
 
-			string tempLength = Mathf.Abs(drawableWeldabexButtons[i].length).ToString();
+			string lengthText = Mathf.Abs(drawableWeldabexButtons[i].length).ToString();
 
-			string TemplateDisabled = (!disable) ? "enabled" : "disabled"; 
+			string templateState = (!disable) ? "enabled" : "disabled"; 
 			
 			// Length 2 and enabled gives "Container_SideButton_2by1_enabled", while length -1
 			// gives "1by1_disabled". A name with no matching container falls back to the 1by1
 			// disabled one.
-			string TemplateTemp = "Container_SideButton_" + tempLength + "by1_" + TemplateDisabled;
+			string templateName = "Container_SideButton_" + lengthText + "by1_" + templateState;
 
-			string tempStrZero = string.Empty;
+			string leadingZero = string.Empty;
 
 
-			string tempStrTwo = string.Empty; 
+			string buttonNumber = string.Empty; 
 			// Picks the child number. A 2-wide button at cell 4 is Button_03, from (4 + 2) / 2.
 			// Other buttons use cell + 1, so cell 4 gives Button_05. Numbers below 10 get a
 			// leading zero.
@@ -360,45 +356,42 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 			{
 				case 1:
 				{
-					int tempStr = (countX + 1);
-					tempStrTwo = tempStr.ToString();
+					buttonNumber = (countX + 1).ToString();
 					break;
 				}
 				case 2:
 				{
-					int tempStr = (countX + 2)/2;
-					tempStrTwo = tempStr.ToString();
-					if (tempStrTwo.CompareTo("0") == 0)
+					buttonNumber = ((countX + 2)/2).ToString();
+					if (buttonNumber.CompareTo("0") == 0)
 					{
-						tempStrTwo = "1";
+						buttonNumber = "1";
 					}
 					break;
 				}
 				case -1:
 				{
-					int tempStr = (countX + 1);
-					tempStrTwo = tempStr.ToString();
+					buttonNumber = (countX + 1).ToString();
 					break;
 				}
 				default:
 				{
-					tempStrTwo = (countX + 1).ToString();
+					buttonNumber = (countX + 1).ToString();
 					break;
 				}
 			}
 
-			if (int.Parse(tempStrTwo) < 10)
+			if (int.Parse(buttonNumber) < 10)
 			{
-				tempStrZero = "0";
+				leadingZero = "0";
 			}
 
 			Transform activeButtonTemplate = null;
-			activeButtonTemplate = containerSideButtons.transform.FindChild(TemplateTemp);
+			activeButtonTemplate = containerSideButtons.transform.FindChild(templateName);
 			if (activeButtonTemplate != null)
 			{
 				Transform activeButton = null;
 
-				activeButton = activeButtonTemplate.FindChild("Button_" + tempStrZero + tempStrTwo);
+				activeButton = activeButtonTemplate.FindChild("Button_" + leadingZero + buttonNumber);
 
 				if (activeButton != null)
 				{
@@ -414,7 +407,7 @@ public class PopUp_Weldabex_SideView : StandardPopUp
 				{
 					Transform activeButton = null;
 					
-					activeButton = activeButtonTemplate.FindChild("Button_" + tempStrZero + tempStrTwo);
+					activeButton = activeButtonTemplate.FindChild("Button_" + leadingZero + buttonNumber);
 					
 					if (activeButton != null)
 					{

@@ -9,12 +9,12 @@ public class SceneManager : MonoBehaviour {
 		// the name lookup.
 		UISprite[] spriteArray = FindObjectsOfType(typeof(UISprite)) as UISprite[];
 		
-		foreach(UISprite sprites in spriteArray) {
-			string name = sprites.atlas.name;
+		foreach(UISprite sprite in spriteArray) {
+			string atlasName = sprite.atlas.name;
 			
-			if(name.CompareTo("WeldabexAllInOne") != 0) {
+			if(atlasName.CompareTo("WeldabexAllInOne") != 0) {
                 if (Debug.isDebugBuild)
-				    Debug.Log("NOT WELDABEX ALL IN ONE: " + sprites.gameObject.name);
+				    Debug.Log("NOT WELDABEX ALL IN ONE: " + sprite.gameObject.name);
 			}
 			
 		}

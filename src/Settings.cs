@@ -206,7 +206,7 @@ public class Settings : MonoBehaviour {
             count = count + 1;    // Next
         }
 
-        int count2 = 0;
+        int portraitCount = 0;
         // Reset so the portrait row does not carry over the last landscape position; the first
         // portrait child then overwrites it anyway.
         nextScreenPosition.Set(0.0f,0.0f,0.0f);
@@ -229,7 +229,7 @@ public class Settings : MonoBehaviour {
             }
             
             // Set up Positions.
-            if (count2 == 0)  // If first object.
+            if (portraitCount == 0)  // If first object.
             {
                 // Add the object to the array.
                 m_PositionsScreensPortrait.Add(child);
@@ -237,7 +237,7 @@ public class Settings : MonoBehaviour {
                 // Store Position.
                 nextScreenPosition = child.transform.position;
             }
-            else if (count2 > 0) // If another object
+            else if (portraitCount > 0) // If another object
             {
                 // Increment X value based on designWidthPortrait x count.
                 nextScreenPosition.Set(nextScreenPosition.x + designSize.designWidthPortrait, nextScreenPosition.y, nextScreenPosition.z);
@@ -249,7 +249,7 @@ public class Settings : MonoBehaviour {
                 m_PositionsScreensPortrait.Add(child);
             }
             // Same rule as the landscape row, but stepping by the portrait design width.
-            count2 = count2 + 1;
+            portraitCount = portraitCount + 1;
         }
     }    
 

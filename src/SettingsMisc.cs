@@ -68,8 +68,7 @@ public class WeldabexSettingsCustomColors
 
     public Color getColor()
     {
-        Color tempColor = HexToColor(sColor);
-        return tempColor;
+        return HexToColor(sColor);
     }
     /// <summary>
     /// Expects exactly six hex digits "RRGGBB"; any other length gives opaque black, and non-hex

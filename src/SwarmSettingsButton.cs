@@ -167,9 +167,9 @@ public class SwarmSettingsButton : StandardButton {
 	
 	public virtual void switchMultiToggle()
 	{
-		foreach(ToggleSprites toggleNav in toggleStateSprites)
+		foreach(ToggleSprites toggleEntry in toggleStateSprites)
 		{
-			toggleNav.toggled = false;
+			toggleEntry.toggled = false;
 		}
 		
 		// Example with 3 states: 1 goes to 2, 2 to 3, and 3 wraps to 1. Any value outside that
@@ -211,9 +211,9 @@ public class SwarmSettingsButton : StandardButton {
 			return;
 		}
 		
-		foreach(ToggleSprites toggleNav in toggleStateSprites)
+		foreach(ToggleSprites toggleEntry in toggleStateSprites)
 		{
-			toggleNav.toggled = false;
+			toggleEntry.toggled = false;
 		}
 		
 		currentToggle = (short)state;
@@ -353,9 +353,7 @@ public class SwarmSettingsButton : StandardButton {
 		{
 			for(int i=currentIcons_Length; i < toggleStates; i++)
 			{
-				GameObject newIconObject;
-								
-				newIconObject = NGUITools.AddChild(iconContainer.gameObject, iconContainer.FindChild("Icon_0").gameObject);
+				GameObject newIconObject = NGUITools.AddChild(iconContainer.gameObject, iconContainer.FindChild("Icon_0").gameObject);
 				newIconObject.name = "Icon_"+i.ToString();
 			}
 		}
@@ -374,8 +372,7 @@ public class SwarmSettingsButton : StandardButton {
 		{
 			for(int i=0; i < toggleStates; i++)
 			{
-				GameObject newToggleSprite;
-				newToggleSprite = NGUITools.AddChild(toggleIndicatorContainer.gameObject, prefabToggleSprite);
+				GameObject newToggleSprite = NGUITools.AddChild(toggleIndicatorContainer.gameObject, prefabToggleSprite);
 				newToggleSprite.GetComponent<UISprite>().width = toggleSpriteLength;
 				// x = i * (length + 10). With length 60 the indicators sit at 0, 70 and 140.
 				newToggleSprite.transform.localPosition = new Vector3((i * toggleSpriteLength + i*10), toggleIndicatorContainer.localPosition.y - (-correctionFactor),toggleIndicatorContainer.localPosition.z);
@@ -418,8 +415,7 @@ public class SwarmSettingsButton : StandardButton {
 		}
 		else if(toggleStates == 0)
 		{
-			GameObject newToggleSprite;
-			newToggleSprite = NGUITools.AddChild(toggleIndicatorContainer.gameObject, prefabToggleSprite);
+			GameObject newToggleSprite = NGUITools.AddChild(toggleIndicatorContainer.gameObject, prefabToggleSprite);
 			newToggleSprite.GetComponent<UISprite>().width = toggleSpriteLength;
 			newToggleSprite.transform.localPosition = new Vector3(toggleIndicatorContainer.localPosition.x, toggleIndicatorContainer.localPosition.y - (-correctionFactor),toggleIndicatorContainer.localPosition.z);
 			newToggleSprite.GetComponent<UISprite>().color = colorIndicatorInactiveToggle;

@@ -222,9 +222,9 @@ public class WeldabexSettingsContainer : MonoBehaviour {
                 weldabexSettingsGeneral.ui_current_profile = uint.Parse(weldabexNodeSettings.SelectSingleNode(sElement_settings_current_profile).InnerText);
                 
                 // This is to check if the particular node exists. Old Weldabex SDK does not have this node.
-                XmlNode profileCount = weldabexNodeSettings.SelectSingleNode(sElement_settings_profile_count);
+                XmlNode profileCountNode = weldabexNodeSettings.SelectSingleNode(sElement_settings_profile_count);
                 // The node may be absent; ui_profile_count then keeps its previous value.
-                if(profileCount != null)
+                if(profileCountNode != null)
                 {
                     weldabexSettingsGeneral.ui_profile_count = uint.Parse(weldabexNodeSettings.SelectSingleNode(sElement_settings_profile_count).InnerText);
                 }
@@ -363,12 +363,12 @@ public class WeldabexSettingsContainer : MonoBehaviour {
                             listWeldabexSettingsDPISettings[i].dpiValue = uint.Parse(tempNode.InnerText);
                             
                             // Also get the associated DPI Settings.
-                            XmlNode tempNode2 = weldabexNodeDPI.SelectSingleNode(sElement_dpiSettings_prefix + i);
-                            if(tempNode2 != null)
+                            XmlNode dpiSettingNode = weldabexNodeDPI.SelectSingleNode(sElement_dpiSettings_prefix + i);
+                            if(dpiSettingNode != null)
                             {
-                                if (tempNode2.Name.CompareTo(sElement_dpiSettings_prefix + i) == 0)
+                                if (dpiSettingNode.Name.CompareTo(sElement_dpiSettings_prefix + i) == 0)
                                 {
-                                    listWeldabexSettingsDPISettings[i].dpiSetting = uint.Parse(tempNode2.InnerText) == 0 ? false : true;
+                                    listWeldabexSettingsDPISettings[i].dpiSetting = uint.Parse(dpiSettingNode.InnerText) == 0 ? false : true;
                                 }
                             }
                         }
@@ -376,11 +376,11 @@ public class WeldabexSettingsContainer : MonoBehaviour {
                 }
 
                 // Get which DPI Node is currently active.
-                XmlNode tempNode3 = weldabexNodeDPI.SelectSingleNode(sElement_dpi_active);
-                if(tempNode3 != null)
+                XmlNode dpiActiveNode = weldabexNodeDPI.SelectSingleNode(sElement_dpi_active);
+                if(dpiActiveNode != null)
                 {
                     // No range check against the five DPI slots is made here.
-                    uiElement_dpi_active_value = uint.Parse(tempNode3.InnerText);
+                    uiElement_dpi_active_value = uint.Parse(dpiActiveNode.InnerText);
                 }
             }
             catch (Exception ex)
@@ -453,10 +453,10 @@ public class WeldabexSettingsContainer : MonoBehaviour {
                 }
                 
                 // Get Effect Type.
-                XmlNode tempNode2 = weldabexNodeColorPicker.SelectSingleNode(sElement_Effect_flow_fx);
-                if(tempNode2 != null)
+                XmlNode effectNode = weldabexNodeColorPicker.SelectSingleNode(sElement_Effect_flow_fx);
+                if(effectNode != null)
                 {
-                    weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx = uint.Parse(tempNode2.InnerText);
+                    weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx = uint.Parse(effectNode.InnerText);
                 }
             }
             catch (Exception ex)

@@ -14,14 +14,14 @@ public class WeldabexSettings_Getter : MonoBehaviour
     private const uint maxPresetColors = 30;
     private const uint maxCustomColors = 12;
 
-    private WeldabexSettingsContainer NSC;
+    private WeldabexSettingsContainer settingsContainer;
 
     private void Awake()
     {
         // Kept across scene loads so lookups keep working after a scene change.
         DontDestroyOnLoad(gameObject);
-        NSC = FindObjectOfType<WeldabexSettingsContainer>();
-        if (NSC == null && Debug.isDebugBuild)
+        settingsContainer = FindObjectOfType<WeldabexSettingsContainer>();
+        if (settingsContainer == null && Debug.isDebugBuild)
         {
             Debug.LogError("NO CONTAINER FOR WELDABEX FOUND");
         }
@@ -32,9 +32,9 @@ public class WeldabexSettings_Getter : MonoBehaviour
     {
         // Retries the lookup every frame until the container appears, since it may be created
         // after this object.
-        if (NSC == null)
+        if (settingsContainer == null)
         {
-            NSC = FindObjectOfType<WeldabexSettingsContainer>();
+            settingsContainer = FindObjectOfType<WeldabexSettingsContainer>();
         }
     }
 
@@ -44,119 +44,119 @@ public class WeldabexSettings_Getter : MonoBehaviour
 
     public uint getCurrentProfile()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_current_profile;
+        return settingsContainer.weldabexSettingsGeneral.ui_current_profile;
     }
 
     public bool getIsWeldabexConnected()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return false;
         }
-        return NSC.weldabexGeneral.b_weldabex_connected;
+        return settingsContainer.weldabexGeneral.b_weldabex_connected;
     }
 
     public uint getDefaultProfile()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_default_profile;
+        return settingsContainer.weldabexSettingsGeneral.ui_default_profile;
     }
 
     public uint getProfileCount()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_profile_count;
+        return settingsContainer.weldabexSettingsGeneral.ui_profile_count;
     }
 
     public string getCurrentProfileName()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return string.Empty;
         }
-        return NSC.weldabexSettingsGeneral.s_current_profile_name;
+        return settingsContainer.weldabexSettingsGeneral.s_current_profile_name;
     }
 
     public bool getProfileAutoswitch()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return false;
         }
-        return NSC.weldabexSettingsGeneral.b_autoswitch;
+        return settingsContainer.weldabexSettingsGeneral.b_autoswitch;
     }
 
     public uint getDPISwitcherCount()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_dpi_switcher_count;
+        return settingsContainer.weldabexSettingsGeneral.ui_dpi_switcher_count;
     }
 
     public uint getDPISwitcherID()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_dpi_switcher_id;
+        return settingsContainer.weldabexSettingsGeneral.ui_dpi_switcher_id;
     }
 
     public string getDPISwitcherText()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return string.Empty;
         }
-        return NSC.weldabexSettingsGeneral.s_dpi_switcher_txt;
+        return settingsContainer.weldabexSettingsGeneral.s_dpi_switcher_txt;
     }
 
     public bool getLED_on_off()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return false;
         }
-        return NSC.weldabexSettingsGeneral.b_led_on;
+        return settingsContainer.weldabexSettingsGeneral.b_led_on;
     }
 
     public uint getLEDEffect()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_led_effect;
+        return settingsContainer.weldabexSettingsGeneral.ui_led_effect;
     }
 
     public uint getLEDSpeed()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.weldabexSettingsGeneral.ui_led_speed;
+        return settingsContainer.weldabexSettingsGeneral.ui_led_speed;
     }
 
     public bool isCurrentProfileSetAsDefaultProfile()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return false;
         }
-        return NSC.weldabexSettingsGeneral.b_set_default_profile;
+        return settingsContainer.weldabexSettingsGeneral.b_set_default_profile;
     }
 
     /// <summary>
@@ -164,38 +164,38 @@ public class WeldabexSettings_Getter : MonoBehaviour
     /// </summary>
     public List<WeldabexSettingsSideButtons> getSideButtonLayout()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsSideButtons;
+        return settingsContainer.listWeldabexSettingsSideButtons;
     }
 
     public List<WeldabexSettingsSideButtonsEasyShift> getSideButtonLayoutWithEasyShift()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsSideButtonsEasyShift;
+        return settingsContainer.listWeldabexSettingsSideButtonsEasyShift;
     }
 
     public List<WeldabexSettingsTopButtons> getTopButtonLayout()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsTopButtons;
+        return settingsContainer.listWeldabexSettingsTopButtons;
     }
 
     public List<WeldabexSettingsTopButtonsEasyShift> getTopButtonLayoutWithEasyShift()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsTopButtonsEasyShift;
+        return settingsContainer.listWeldabexSettingsTopButtonsEasyShift;
     }
 
     /// <summary>
@@ -204,16 +204,16 @@ public class WeldabexSettings_Getter : MonoBehaviour
     /// </summary>
     public uint getAmbientColor()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
 
-        uint ambientPreset = NSC.weldabexSettingsColorSettingsGeneral.ui_color_amient_preset_item;
-        uint ambientCustom = NSC.weldabexSettingsColorSettingsGeneral.ui_color_amient_custom_item;
-        if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 0)
+        uint ambientPreset = settingsContainer.weldabexSettingsColorSettingsGeneral.ui_color_amient_preset_item;
+        uint ambientCustom = settingsContainer.weldabexSettingsColorSettingsGeneral.ui_color_amient_custom_item;
+        if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 0)
         {
-            if (!NSC.weldabexSettingsColorSettingsGeneral.b_color_ambient_preset_or_custom)
+            if (!settingsContainer.weldabexSettingsColorSettingsGeneral.b_color_ambient_preset_or_custom)
             {
                 // A uint is never negative, so only the upper bound is checked; an out-of-range
                 // preset falls back to 29, the last preset.
@@ -240,15 +240,15 @@ public class WeldabexSettings_Getter : MonoBehaviour
                 }
             }
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 1)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 1)
         {
             return 99;
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 2)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 2)
         {
             return 199;
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 3)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 3)
         {
             return 299;
         }
@@ -261,20 +261,20 @@ public class WeldabexSettings_Getter : MonoBehaviour
     /// </summary>
     public uint getEventColor()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        uint EventPreset = NSC.weldabexSettingsColorSettingsGeneral.ui_color_event_preset_item;
-        uint EventCustom = NSC.weldabexSettingsColorSettingsGeneral.ui_color_event_custom_item;
+        uint eventPreset = settingsContainer.weldabexSettingsColorSettingsGeneral.ui_color_event_preset_item;
+        uint eventCustom = settingsContainer.weldabexSettingsColorSettingsGeneral.ui_color_event_custom_item;
 
-        if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 0)
+        if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 0)
         {
-            if (!NSC.weldabexSettingsColorSettingsGeneral.b_color_event_preset_or_custom)
+            if (!settingsContainer.weldabexSettingsColorSettingsGeneral.b_color_event_preset_or_custom)
             {
-                if (EventPreset >= 0 && EventPreset < maxPresetColors)
+                if (eventPreset >= 0 && eventPreset < maxPresetColors)
                 {
-                    return EventPreset;
+                    return eventPreset;
                 }
                 else
                 {
@@ -283,9 +283,9 @@ public class WeldabexSettings_Getter : MonoBehaviour
             }
             else
             {
-                if (EventCustom >= 0 && EventCustom < maxCustomColors)
+                if (eventCustom >= 0 && eventCustom < maxCustomColors)
                 {
-                    return EventCustom + maxPresetColors;
+                    return eventCustom + maxPresetColors;
                 }
                 else
                 {
@@ -293,15 +293,15 @@ public class WeldabexSettings_Getter : MonoBehaviour
                 }
             }
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 1)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 1)
         {
             return 99;
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 2)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 2)
         {
             return 199;
         }
-        else if (NSC.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 3)
+        else if (settingsContainer.weldabexSettingsColorSettingsGeneral.ui_effect_flow_fx == 3)
         {
             return 299;
         }
@@ -310,28 +310,28 @@ public class WeldabexSettings_Getter : MonoBehaviour
 
     public List<WeldabexSettingsCustomColors> getCustomColors()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsCustomColors;
+        return settingsContainer.listWeldabexSettingsCustomColors;
     }
 
     public List<WeldabexSettingsDPISettings> getDPIValues()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return null;
         }
-        return NSC.listWeldabexSettingsDPISettings;
+        return settingsContainer.listWeldabexSettingsDPISettings;
     }
 
     public uint getActiveDPIButton()
     {
-        if (NSC == null)
+        if (settingsContainer == null)
         {
             return 0;
         }
-        return NSC.uiElement_dpi_active_value;
+        return settingsContainer.uiElement_dpi_active_value;
     }
 }

@@ -54,8 +54,8 @@ public class button_profile_toggle : MonoBehaviour {
         isShown = true;
         this.transform.FindChild("Toggle_Button").GetComponent<BoxCollider>().enabled = true;
 
-        foreach (Transform obj in this.transform) {
-            NGUITools.SetActive(obj.gameObject, true);
+        foreach (Transform child in this.transform) {
+            NGUITools.SetActive(child.gameObject, true);
         }
     }
 
@@ -63,8 +63,8 @@ public class button_profile_toggle : MonoBehaviour {
         isShown = false;
         this.transform.FindChild("Toggle_Button").GetComponent<BoxCollider>().enabled = false;
 
-        foreach (Transform obj in this.transform) {
-            NGUITools.SetActive(obj.gameObject, false);
+        foreach (Transform child in this.transform) {
+            NGUITools.SetActive(child.gameObject, false);
         }
     }
 

@@ -22,7 +22,7 @@ public class connectingText : MonoBehaviour {
 	void Update ()
     {
 		timer = Time.time - startTime;
-		string temp = string.Empty;
+		string dots = string.Empty;
 	
 		// Restarts the cycle after about four seconds so the timer value stays small.
 		if (timer > interval)
@@ -33,22 +33,22 @@ public class connectingText : MonoBehaviour {
 		// Example: timer 2.5 gives "..", and timer 3.2 gives "...".
 		if (timer % 4.0f < 1.0f)
 		{
-			temp = string.Empty;
+			dots = string.Empty;
 		}
 		else if (timer % 4.0f >= 1.0f && timer % 4.0f < 2.0f) 
 		{
-			temp = ".";
+			dots = ".";
 		}
 		else if (timer % 4.0f >= 2.0f && timer % 4.0f < 3.0f) 
 		{
-			temp = "..";
+			dots = "..";
 		}
 		else if (timer % 4.0f >= 3.0f && timer % 4.0f < 4.0f)
 		{
-			temp = "...";
+			dots = "...";
 		}
 		
-		this.gameObject.GetComponent<UnityEngine.UI.Text>().text = startText + temp;
+		this.gameObject.GetComponent<UnityEngine.UI.Text>().text = startText + dots;
 
 	}
 

@@ -39,8 +39,7 @@ public class fps : MonoBehaviour {
         if(timeleft <= 0.0){
 			// frames is at least 1 here because it is incremented before this check.
 			float fps = accum/frames;
-			string dateString = string.Format("{0:F2} FPS",fps);
-            objectText.text = dateString;
+            objectText.text = string.Format("{0:F2} FPS",fps);
 			timeleft = updateInterval;
 			accum = 0.0f;
 			frames = 0;

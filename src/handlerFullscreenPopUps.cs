@@ -13,8 +13,8 @@ public class handlerFullscreenPopUps : MonoBehaviour {
     /// Runs in Awake so every child popup starts hidden before any Start can show one.
     /// </summary>
     void Awake() {
-        foreach (Transform obj in this.transform) {
-            NGUITools.SetActive(obj.gameObject, false);
+        foreach (Transform child in this.transform) {
+            NGUITools.SetActive(child.gameObject, false);
         }
     }
 }

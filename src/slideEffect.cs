@@ -158,8 +158,8 @@ public class slideEffect : MonoBehaviour
 
 			if (!settings.inPortraitMode) {
 
-				float currentScreenLandscape = Mathf.Lerp (m_renderCamLandscape.transform.position.x, m_screensLandscape [screenToMoveTo].transform.position.x, 4 * Time.deltaTime);
-				tell_render_cam_landscape_next_location.Set (currentScreenLandscape, m_renderCamLandscape.transform.position.y, m_renderCamLandscape.transform.position.z);
+				float nextXLandscape = Mathf.Lerp (m_renderCamLandscape.transform.position.x, m_screensLandscape [screenToMoveTo].transform.position.x, 4 * Time.deltaTime);
+				tell_render_cam_landscape_next_location.Set (nextXLandscape, m_renderCamLandscape.transform.position.y, m_renderCamLandscape.transform.position.z);
 				m_renderCamLandscape.transform.position = tell_render_cam_landscape_next_location;
 
 				if (Mathf.Abs (m_renderCamLandscape.transform.position.x - m_screensLandscape [screenToMoveTo].transform.position.x) < snapInBorderLandscape) {
@@ -177,8 +177,8 @@ public class slideEffect : MonoBehaviour
 
 			} else if (settings.inPortraitMode) {
 
-				float currentScreenPortrait = Mathf.Lerp (m_renderCamPortrait.transform.position.x, m_screensPortrait [screenToMoveTo].transform.position.x, 4 * Time.deltaTime);
-				tell_render_cam_portrait_next_location.Set (currentScreenPortrait, m_renderCamPortrait.transform.position.y, m_renderCamPortrait.transform.position.z);
+				float nextXPortrait = Mathf.Lerp (m_renderCamPortrait.transform.position.x, m_screensPortrait [screenToMoveTo].transform.position.x, 4 * Time.deltaTime);
+				tell_render_cam_portrait_next_location.Set (nextXPortrait, m_renderCamPortrait.transform.position.y, m_renderCamPortrait.transform.position.z);
 				m_renderCamPortrait.transform.position = tell_render_cam_portrait_next_location;
 
 				if (Mathf.Abs (m_renderCamPortrait.transform.position.x - m_screensPortrait [screenToMoveTo].transform.position.x) < snapInBorderPortrait) {
@@ -214,8 +214,8 @@ public class slideEffect : MonoBehaviour
 			if (!settings.inPortraitMode) {
 
 				// Twice the factor of the swipe snap, so tab jumps glide faster.
-				float currentScreenLandscape = Mathf.Lerp (m_renderCamLandscape.transform.position.x, m_screensLandscape [toScreen].transform.position.x, 8 * Time.deltaTime);
-				tell_render_cam_landscape_next_location.Set (currentScreenLandscape, m_renderCamLandscape.transform.position.y, m_renderCamLandscape.transform.position.z);
+				float nextXLandscape = Mathf.Lerp (m_renderCamLandscape.transform.position.x, m_screensLandscape [toScreen].transform.position.x, 8 * Time.deltaTime);
+				tell_render_cam_landscape_next_location.Set (nextXLandscape, m_renderCamLandscape.transform.position.y, m_renderCamLandscape.transform.position.z);
 				m_renderCamLandscape.transform.position = tell_render_cam_landscape_next_location;
 
 				if (Mathf.Abs (m_renderCamLandscape.transform.position.x - m_screensLandscape [toScreen].transform.position.x) < snapInBorderLandscape) {
@@ -236,8 +236,8 @@ public class slideEffect : MonoBehaviour
 
 			} else if (settings.inPortraitMode) {
 
-				float currentScreenPortrait = Mathf.Lerp (m_renderCamPortrait.transform.position.x, m_screensPortrait [toScreen].transform.position.x, 8 * Time.deltaTime);
-				tell_render_cam_portrait_next_location.Set (currentScreenPortrait, m_renderCamPortrait.transform.position.y, m_renderCamPortrait.transform.position.z);
+				float nextXPortrait = Mathf.Lerp (m_renderCamPortrait.transform.position.x, m_screensPortrait [toScreen].transform.position.x, 8 * Time.deltaTime);
+				tell_render_cam_portrait_next_location.Set (nextXPortrait, m_renderCamPortrait.transform.position.y, m_renderCamPortrait.transform.position.z);
 				m_renderCamPortrait.transform.position = tell_render_cam_portrait_next_location;
 
 				if (Mathf.Abs (m_renderCamPortrait.transform.position.x - m_screensPortrait [toScreen].transform.position.x) < snapInBorderPortrait) {
@@ -396,21 +396,21 @@ public class slideEffect : MonoBehaviour
 	/// </summary>
 	private void checkCurrentScreen(){
 		float overallSlidesWidth = 0;
-		float screenNLandscape = 0;
+		float screenNumber = 0;
 		if (!settings.inPortraitMode) {
 			
 			overallSlidesWidth = m_screensLandscape.Count * settings.designSize.designWidthLandscape;
-			screenNLandscape = m_renderCamLandscape.transform.position.x / overallSlidesWidth * m_screensLandscape.Count;
+			screenNumber = m_renderCamLandscape.transform.position.x / overallSlidesWidth * m_screensLandscape.Count;
 
 		} else if (settings.inPortraitMode) {
 
 			overallSlidesWidth = m_screensPortrait.Count * settings.designSize.designWidthPortrait;
-			screenNLandscape = m_renderCamPortrait.transform.position.x / overallSlidesWidth * m_screensPortrait.Count;
+			screenNumber = m_renderCamPortrait.transform.position.x / overallSlidesWidth * m_screensPortrait.Count;
 
 		}
 
-		screenToMoveTo = Mathf.RoundToInt (screenNLandscape);
-		currentScreen = Mathf.FloorToInt (screenNLandscape);
+		screenToMoveTo = Mathf.RoundToInt (screenNumber);
+		currentScreen = Mathf.FloorToInt (screenNumber);
 
 		if (!settings.inPortraitMode) {
 			
