@@ -312,7 +312,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					// The 12 custom colours map to picker buttons 31 to 42. Both getCustomColors()
 					// and colorCodes.customColors must hold at least 12 entries. Alpha in
 					// colorCodes is always stored as 255, whatever the source colour has.
-					for(int i = 0; i < 12; i++) {
+					for(int i = 0; i < WeldabexSettingsContainer.weldabexCustomColorCount; i++) {
 						int buttonColorID = 31 + i;
 						Color32 color32 = (Color32)weldabexSettingsGetter.getCustomColors()[i].getColor();
 						colorCodes.customColors[i].r = color32.r;
@@ -400,7 +400,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					colorP.eventSavedColorID = eventColorIDFormatted;
 					colorP.ambientSavedColorID = ambientColorIDFormatted;
 
-					for(int i = 0; i < 12; i++) {
+					for(int i = 0; i < WeldabexSettingsContainer.weldabexCustomColorCount; i++) {
 						int buttonColorID = 31 + i;
 						Color32 color32 = (Color32)weldabexSettingsGetter.getCustomColors()[i].getColor();
 						colorCodes.customColors[i].r = color32.r;
@@ -697,7 +697,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					colorP.eventSavedColorID = eventColorIDFormatted;
 					colorP.ambientSavedColorID = ambientColorIDFormatted;
 
-					for(int i = 0; i < 12; i++) {
+					for(int i = 0; i < WeldabexSettingsContainer.weldabexCustomColorCount; i++) {
 						int buttonColorID = 31 + i;
 						// default(Color) is (0,0,0,0). The picker buttons get fully transparent
 						// black, while colorCodes stores alpha 255.
@@ -745,7 +745,7 @@ public class ManagerWeldabexSettings : MonoBehaviour {
 					colorP.eventSavedColorID = eventColorIDFormatted;
 					colorP.ambientSavedColorID = ambientColorIDFormatted;
 
-					for(int i = 0; i < 12; i++) {
+					for(int i = 0; i < WeldabexSettingsContainer.weldabexCustomColorCount; i++) {
 						int buttonColorID = 31 + i;
 						Color32 color32 = (Color32)default(Color);
 						colorCodes.customColors[i].r = color32.r;

@@ -89,7 +89,7 @@ public class WeldabexSettings_Setter : MonoBehaviour
                 weldabexActions.sendWeldabexSettingsColor_setAmbientPresetColor((int)value);
             }
         }
-        else if (value >= maxPresetColors && value < 30 + 12)
+        else if (value >= maxPresetColors && value < maxPresetColors + WeldabexSettingsContainer.weldabexCustomColorCount)
         {
             if (weldabexActions != null)
             {
@@ -144,7 +144,7 @@ public class WeldabexSettings_Setter : MonoBehaviour
                 weldabexActions.sendWeldabexSettingsColor_setEventPresetColor((int)value);
             }
         }
-        else if (value >= maxPresetColors && value < 30 + 12)
+        else if (value >= maxPresetColors && value < maxPresetColors + WeldabexSettingsContainer.weldabexCustomColorCount)
         {
             if (weldabexActions != null)
             {
